@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class CastleColliderTriger : MonoBehaviour
+{
+    public const float Y = 0.01f;
+    public static CastleColliderTriger Instance;
+    Vector3 screenPos;
+    private List<GameObject> castles=new List<GameObject> ();
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    void Start()
+    {
+        screenPos=SystemControl.Instance.GameCamera.WorldToScreenPoint(transform.position);
+    }
+
+    void Update()
+    {
+    }
+
+    public void Init(Vector3 fromposition, Vector3 toposition)
+    {
+        Vector3 worldPos = fromposition;
+        Vector3 toWoldPos = toposition;
+        float dis = Vector3.Distance(worldPos, toWoldPos);
+        if (dis<20)
+        {
+            return;
+        }
+        fromposition.z = screenPos.z;
+        toposition.z = screenPos.z;
+        float angle = GetAngleBetween2Point(worldPos.x, -worldPos.y, toWoldPos.x, -toWoldPos.y);
+        Vector3 tagEuler = transform.eulerAngles;
+        tagEuler.y = angle;
+        transform.eulerAngles = tagEuler;
+        worldPos = SystemControl.Instance.GameCamera.ScreenToWorldPoint(fromposition);
+        toWoldPos = SystemControl.Instance.GameCamera.ScreenToWorldPoint(toposition);
+
+        float bili = 1;
+        float newDis = Mathf.Sqrt((toWoldPos.x - worldPos.x) * (toWoldPos.x - worldPos.x) + (toWoldPos.z - worldPos.z) * (toWoldPos.z - worldPos.z));
+
+        bili = 1 / newDis;
+
+        worldPos.x = worldPos.x + (toWoldPos.x - worldPos.x) * bili;
+        worldPos.y = Y;
+        worldPos.z = worldPos.z + (toWoldPos.z - worldPos.z) * bili;
+
+
+        transform.position = worldPos;
+    }
+
+    public List<GameObject> GetColliderCastle()
+    {
+        return castles;
+    }
+
+    public void Reset()
+    {
+        transform.position = screenPos;
+        castles.Clear();
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "CASTLE_DIR")
+        {
+            castles.Add(other.transform.parent.gameObject);
+        }
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        if (other.tag == "CASTLE_DIR")
+        {
+            castles.Remove(other.transform.parent.gameObject);
+        }
+    }
+
+    private float AdiansToDegree(float adians)
+    {
+        return adians / 3.1415927f * 180;
+    }
+
+    private float GetAngleBetween2Point(float fromx, float fromy, float tox, float toy)
+    {
+        float yui = toy - fromy;
+        float xui = tox - fromx;
+        if (xui == 0)
+        {
+            if (yui >= 0)
+            {
+                return 90;
+            }
+            return 270;
+
+        }
+        float _ang = Mathf.Atan(yui / xui);
+        float ang = AdiansToDegree(_ang);
+        if (xui < 0)
+        {
+            ang = ang + 180;
+        }
+        return ang;
+    }
+
+}
