@@ -1,27 +1,6 @@
 using UnityEngine;
 
 
-/// <summary>
-/// None, or any value not handled below, leaves the position unchanged except for the optional top
-/// alignment.
-/// </summary>
-public enum AnchorState
-{
-    None,
-	LeftBottom,//左下
-	LeftTop,//左上
-
-    MiddleBottom,//中下
-    MiddleTop,//中上
-
-	RightBottom,//右下
-	RightTop,//右上	
-
-    LeftCenter,//左中
-    RightCenter,//右中
-
-    MiddleCenter,//中心
-}
 
 
 public class Anchor : MonoBehaviour {

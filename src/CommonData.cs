@@ -100,7 +100,7 @@ public class GuangKaiDatas : ISerializable
     public void Deserialize(Reader r)
     {
         DefaultGuangKaiID = r.ReadInt();
-        datas = r.ReadList(new GuangKaiData());
+        datas = r.ReadList<GuangKaiData>(new GuangKaiData());
     }
 }
 /// <summary>
@@ -148,6 +148,6 @@ public class WuJiangDatas : ISerializable
     }
     public void Deserialize(Reader r)
     {
-        wujiangsData = r.ReadList(new WuJiangData());
+        wujiangsData = r.ReadList<WuJiangData>(new WuJiangData());
     }
 }

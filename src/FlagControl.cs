@@ -22,7 +22,7 @@ public class FlagControl : MonoBehaviour {
 		GetAnim();
 
 		// NPC castles show no flag at all.
-		if(castle.Config.ShiLiType!=ShiLiType.NPC)
+		if(castle.Config.ShiLiType!=ShiLiType.None)
 		{
 			CommonFuns.Playtk2dAnim_ByName(anim,castle.Config.FlagAnimName);
 			this.gameObject.SetActiveRecursively(true);

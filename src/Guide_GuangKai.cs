@@ -167,7 +167,7 @@ public class Guide_GuangKai : MonoBehaviour {
 		
 		if (!started) return;
 		
-		if (clickType == BtnClickEnum.NextBtnClick) {
+		if (clickType == BtnClickEnum.OABtnNextClick) {
 			
 			if (CurrentStep == Guide_GuangKai_State.SelectUICastleNextButton) {
 				

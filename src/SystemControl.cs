@@ -1,22 +1,6 @@
 using System;
 using UnityEngine;
 
-public enum GameState { 
-				     None,
-				     Menu,
-				     BigMapWujiangXuanZhe, 
-					 BigMapStore,
-					 GameStartTip,
-				     Game_WuJiangSetting,
-				     BigMapGuanKaInfo,
-				     BigMap,
-					 Game,
-				     Game_Sucess,
-				     Game_SucessStore,
-				     Game_Fail, 
-				     Pause,
-				     Game_WholeSucess }
-
 public class SystemControl : MonoBehaviour
 {
 	public const string ConstCastle = "CASTLE";
@@ -1916,7 +1900,7 @@ public class SystemControl : MonoBehaviour
 			// Only enemy castles are frozen; player-owned and neutral castles are skipped.
 			if(castle.Config!=CurrentPlayerShiLi && castle.Config != CurrentNoneShiLi)
 			{
-				castle.AttachedEffectToCastle(AttachedEffect.Ice,10);
+				castle.AttachedEffectToCastle(AttachedEffect.Ice,10,0);
 			}
 		}
 				

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-public delegate void delegate_TouchEvent(Vector2 position);
 
 /// <summary>
 /// Single-pointer input hub: turns one-finger touch, or the left mouse button when no finger is

@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public enum UIGestureWenZhiAnchor{
-	None,
-	Top,
-	Right
-}
 
 /// <summary>
 /// Moves the gesture hint from one position, alpha and zoom to another over a fixed time, holds the

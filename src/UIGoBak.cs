@@ -1,6 +1,5 @@
 using UnityEngine;
 
-public delegate void delegate_Logo();
 
 /// <summary>
 /// One piece of a logo sequence: enters from an edge, zooms from zero or fades in over SpanTime

@@ -1,14 +1,5 @@
 using UnityEngine;
 /// <summary>
-/// Size class of a gold pack shown in the payment dialog.
-/// </summary>
-public enum JiFeiGoldType
-{
-    Small,
-    Middle,
-    Big
-}
-/// <summary>
 /// Holds the amount of money and the gold count for the pending purchase. Init currently stores
 /// only those two values and ignores the type.
 /// </summary>

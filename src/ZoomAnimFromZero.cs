@@ -19,7 +19,6 @@ public class ZoomAnimFromZero : MonoBehaviour {
 	private float zoomSpeedY = 0.1f;
 	
 	
-	public delegate void delegate_ZoomAnimEnd();
 	public event delegate_ZoomAnimEnd event_ZoomAnimEnd;
 		
 	private bool beginPlay;

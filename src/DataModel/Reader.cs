@@ -267,10 +267,8 @@ namespace DataModel
             MemoryStream ms = new MemoryStream( bytes );
 
             Reader reader = null;
-            bool isGzipped = GZipInputStream.isGzip(ms);
+            bool isGzipped = bytes.Length >= 2 && bytes[0] == 0x1f && bytes[1] == 0x8b;
             GZipInputStream zipStream = null;
-            // isGzip moves the stream position while checking the header, so it is rewound before
-            // reading.
             ms.Position = 0;
             if (isGzipped)
             {
