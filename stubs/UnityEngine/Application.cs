@@ -38,6 +38,36 @@ namespace UnityEngine
 			set { assetsPath = value; }
 		}
 
+		/// <summary>This machine's platform: never Android.</summary>
+		public static RuntimePlatform platform
+		{
+			get { return RuntimePlatform.LinuxPlayer; }
+		}
+
+		/// <summary>The host's scene loader builds the scene at the end of the frame.</summary>
+		public static void LoadLevel(string name)
+		{
+			Engine.RequestLevel(name);
+		}
+
+		public static AsyncOperation LoadLevelAsync(string levelName)
+		{
+			Engine.RequestLevel(levelName);
+			return new AsyncOperation();
+		}
+
+		/// <summary>Ends the host's frame loop.</summary>
+		public static void Quit()
+		{
+			Engine.QuitRequested = true;
+		}
+
+		/// <summary>No browser here: the address is printed.</summary>
+		public static void OpenURL(string url)
+		{
+			Console.WriteLine("OpenURL " + url);
+		}
+
 		static string FindAssets(string dir)
 		{
 			for (DirectoryInfo d = new DirectoryInfo(dir); d != null; d = d.Parent)
@@ -50,6 +80,16 @@ namespace UnityEngine
 			}
 			return null;
 		}
+	}
+
+	public enum RuntimePlatform
+	{
+		Android,
+		LinuxPlayer
+	}
+
+	public sealed class AsyncOperation
+	{
 	}
 
 	public static class Debug
