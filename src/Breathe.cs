@@ -55,9 +55,7 @@ public class Breathe : MonoBehaviour {
             else
             {
                 currentMultiple += currentSpeed * Time.deltaTime;
-                // The falling phase compares against changeSpeedMaxMul rather than
-                // changeSpeedMinMul.
-                if (currentMultiple < changeSpeedMaxMul)
+                if (currentMultiple < changeSpeedMinMul)
                 {
                     currentSpeed += multipleSpeedAdd * Time.deltaTime * multipleFlag;
                     if (currentSpeed >= 0 || currentMultiple < MinMultiple)

@@ -489,7 +489,7 @@ public class Castle : MonoBehaviour {
             }
             else if (i == index)
             {
-                sprites[i].color = BingLiPercentColor;
+                sprites[i].color = BingLiPercentColor_Half;
             }
             else
             {
@@ -517,9 +517,7 @@ public class Castle : MonoBehaviour {
                 {
                     Color c = Sprite.color;
                     c.r -= 0.5f * Time.deltaTime;
-                    // This clamp takes any value above the cover colour, so the red channel snaps
-                    // straight to it on the first frame.
-                    if (c.r > AppConfig.CastleCoverColor.r)
+                    if (c.r < AppConfig.CastleCoverColor.r)
                     {
                         c.r = AppConfig.CastleCoverColor.r;
                     }

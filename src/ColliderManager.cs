@@ -289,7 +289,7 @@ public class ColliderManager : MonoBehaviour
 				}
 				else if(wj.CastleIce_Active)
 				{		
-					float n=wj.CastleFire_Probability;	
+					float n=wj.CastleIce_Probability;	
 					n*=100.0f;
 					int nn=Random.Range(0,100);
 					if(nn<n)

@@ -150,9 +150,9 @@ public class FangZheng : MonoBehaviour
 			{
 				GameObject go = SystemControl.Instance.GetGO_WuJiangSkillAnim();
 				go.transform.parent = this.transform;
-				go.transform.localPosition = AppConfig.GetWuJiangSkillLocalPos(WuJiangSkillType.Castle_ZhangBingShuDu);
+				go.transform.localPosition = AppConfig.GetWuJiangSkillLocalPos(WuJiangSkillType.FangZheng_JiaShu);
 				Anim anim = go.GetComponent<Anim>();
-				string animName = AppConfig.GetWuJiangSkillAnimName(WuJiangSkillType.Castle_ZhangBingShuDu);
+				string animName = AppConfig.GetWuJiangSkillAnimName(WuJiangSkillType.FangZheng_JiaShu);
 				anim.Play(animName,false,true);
 				WuJiangSkillAnim_Middle = go;
 			}

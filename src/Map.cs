@@ -723,6 +723,7 @@ public class Map : MonoBehaviour,ISerializable
         tipBingLi = false;
         tipBingDong = false;
         TakeTime = 0;
+        ColliderManager.Instance.Init();
     }
 
     public ISerializable New()

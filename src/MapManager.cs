@@ -129,9 +129,8 @@ public class MapManager
         for (int i = 0; i < map.Castles.Count; i++)
         {
             Castle c = map.Castles[i];
-            // This check reads Config, while the split above reads InitConfig. The flag is set
-            // only when at least one non-Shu castle starts with a hero.
-            if (c.Config.ShiLiType != ShiLiType.Shu && c.InitWuJiang != null)
+            // The flag is set only when at least one non-Shu castle starts with a hero.
+            if (c.InitConfig.ShiLiType != ShiLiType.Shu && c.InitWuJiang != null)
             {
                 isWuJiangCastle = true;
                 break;

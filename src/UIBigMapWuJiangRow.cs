@@ -70,7 +70,7 @@ public class UIBigMapWuJiangRow : MonoBehaviour
         }
 
         bigMapWj.transform.parent = gopossize.transform.parent;
-        bigMapWj.transform.localPosition = gopossize.transform.position;
+        bigMapWj.transform.localPosition = gopossize.transform.localPosition;
         bigMapWj.transform.localScale = gopossize.transform.localScale;
 
         bigMapWj.BelongedContainer = this.GetComponent<UIListItemContainer>();

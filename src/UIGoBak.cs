@@ -343,7 +343,7 @@ public class UIGoBak : MonoBehaviour
         }
 
         // The off-screen start pose becomes the fade-out target.
-        newPos = transform.position;
+        newPos = transform.localPosition;
         newScale = transform.localScale;
     }
 

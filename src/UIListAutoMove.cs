@@ -77,6 +77,9 @@ public class UIListAutoMove : MonoBehaviour {
 			if(temp>1){
 				temp=1;
 			}
+			else if(temp<0){
+				temp=0;
+			}
 			
 			list.Invalid(temp);
 			

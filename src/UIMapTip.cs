@@ -52,7 +52,7 @@ public class UIMapTip : MonoBehaviour {
 			float currentY=this.transform.position.y;
 			switch(CurrentState){
 			case UIMapTipState.Hiding:
-				if(currentY<defaultY){
+				if(currentY<=defaultY){
 					currentY+=Time.deltaTime*moveSpeed;
 					if(currentY>=defaultY){
 						currentY=defaultY;

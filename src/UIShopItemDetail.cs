@@ -101,7 +101,7 @@ public class UIShopItemDetail : MonoBehaviour
             {
                 str = "攻击城堡时，";
                 AddStringToIntroduceList(str);
-                str = PointNumberTo100Percent(wujiang.CastleFire_Probability);
+                str = PointNumberTo100Percent(wujiang.CastleIce_Probability);
                 str += "%概率触发冰冻";
                 AddStringToIntroduceList(str);
             }
@@ -109,7 +109,7 @@ public class UIShopItemDetail : MonoBehaviour
             if (wujiang.CastleBingLiDefence_Active)
             {
                 str = "增加城堡防御力："; 
-                str = str + PointNumberTo100Percent(wujiang.CastleFire_Probability) + "%";
+                str = str + PointNumberTo100Percent(wujiang.CastleBingLiDefence_Percent) + "%";
                 AddStringToIntroduceList(str);
             }
             else if (wujiang.CastleBingLiIncrease_Active)

@@ -64,7 +64,7 @@ public class UIShopWuJiangRow : MonoBehaviour {
             bind = gotemp.GetComponent<UIShopWuJiang>();
             bind.Init(target);
             bind.transform.parent = gopossize.transform.parent;
-            bind.transform.localPosition = gopossize.transform.position;
+            bind.transform.localPosition = gopossize.transform.localPosition;
             bind.transform.localScale = gopossize.transform.localScale;
             bind.Container = this.GetComponent<UIListItemContainer>();
 
