@@ -15,6 +15,7 @@ namespace UnityEngine
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static int loading;
+		static double clock;
 		static string pendingLevel;
 
 		/// <summary>Builds the named scene's objects; set by the host. Application.LoadLevel ends here.</summary>
@@ -105,9 +106,13 @@ namespace UnityEngine
 			pendingLevel = null;
 			QuitRequested = false;
 			loading = 0;
+			clock = 0;
 			Time.time = 0;
 			Time.deltaTime = 0;
 			Time.frameCount = 0;
+			Physics.overlaps.Clear();
+			Input.Reset();
+			PlayerPrefs.Reset();
 		}
 
 		/// <summary>
@@ -118,7 +123,8 @@ namespace UnityEngine
 		{
 			Time.deltaTime = deltaTime;
 			Time.smoothDeltaTime = deltaTime;
-			Time.time += deltaTime;
+			clock += deltaTime;
+			Time.time = (float)clock;
 			Time.frameCount++;
 
 			Physics.Simulate();

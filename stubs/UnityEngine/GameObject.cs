@@ -12,6 +12,7 @@ namespace UnityEngine
 		internal bool prefab;
 		Transform t;
 		string tagName = "Untagged";
+		static Dictionary<string, Type> componentTypes = new Dictionary<string, Type>();
 
 		public GameObject() : this("New Game Object")
 		{
@@ -100,17 +101,35 @@ namespace UnityEngine
 		/// <summary>The component class is found by its name among the loaded assemblies.</summary>
 		public Component AddComponent(string className)
 		{
-			foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			Type found;
+			if (!componentTypes.TryGetValue(className, out found))
 			{
-				foreach (Type type in a.GetTypes())
+				foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 				{
-					if (type.Name == className && typeof(Component).IsAssignableFrom(type))
+					Type[] types;
+					try
 					{
-						return AddComponent(type);
+						types = a.GetTypes();
+					}
+					catch (System.Reflection.ReflectionTypeLoadException e)
+					{
+						types = e.Types;
+					}
+					foreach (Type type in types)
+					{
+						if (type != null && type.Name == className && typeof(Component).IsAssignableFrom(type) && found == null)
+						{
+							found = type;
+						}
 					}
 				}
+				if (found == null)
+				{
+					return null;
+				}
+				componentTypes[className] = found;
 			}
-			return null;
+			return AddComponent(found);
 		}
 
 		public T AddComponent<T>() where T : Component

@@ -66,11 +66,11 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Every live component of the given type on objects of the scene.</summary>
+		/// <summary>Every live component of the given type on active objects of the scene.</summary>
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> found = new List<Object>();
-			foreach (GameObject go in Engine.SceneObjects())
+			foreach (GameObject go in Engine.SceneObjects().FindAll(g => g.activeSelf))
 			{
 				if (type.IsAssignableFrom(typeof(GameObject)))
 				{
@@ -95,7 +95,8 @@ namespace UnityEngine
 		/// <summary>
 		/// Copies the hierarchy of a GameObject (or of a component's GameObject) with its components and the
 		/// values of their serialized fields; references to objects inside the copied hierarchy point at the
-		/// copies. Awake runs on the copy as it does for a new object.
+		/// copies. The copy has no parent, the original's world position and rotation and its local scale.
+		/// Awake runs on the copy as it does for a new object.
 		/// </summary>
 		public static Object Instantiate(Object original)
 		{
@@ -105,7 +106,6 @@ namespace UnityEngine
 			copy.name = source.name + "(Clone)";
 			copy.transform.localPosition = source.transform.position;
 			copy.transform.localEulerAngles = source.transform.eulerAngles;
-			copy.transform.localScale = source.transform.lossyScale;
 			foreach (KeyValuePair<Object, Object> pair in map)
 			{
 				if (pair.Key is Component && !(pair.Key is Transform))
