@@ -86,6 +86,13 @@ namespace UnityEngine
 			EndLoad();
 		}
 
+		/// <summary>Puts the object last in the scene's order, in which objects wake and start (the scene file's order).</summary>
+		public static void MoveToEnd(GameObject go)
+		{
+			objects.Remove(go);
+			objects.Add(go);
+		}
+
 		internal static void RequestLevel(string name)
 		{
 			pendingLevel = name;

@@ -1,0 +1,93 @@
+// `look`: what the player would see, as text: the game's state, the screens shown with their texts and
+// numbers, the buttons to press, and on the battlefield the castles with their owners, troops and screen points.
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+public static class Look
+{
+	public static string Describe()
+	{
+		StringBuilder s = new StringBuilder();
+		SystemControl sc = SystemControl.Instance;
+		if (sc == null)
+		{
+			s.Append("scene: " + Engine.LoadedLevel);
+			return s.ToString();
+		}
+		s.AppendLine("state: " + sc.CurrentState + "   coins: " + sc.GetCurrentCoinCount());
+		foreach (FieldInfo f in typeof(SystemControl).GetFields())
+		{
+			GameObject panel = f.GetValue(sc) as GameObject;
+			if (f.Name.StartsWith("UI_") && panel != null && panel.active)
+			{
+				string texts = Texts(panel);
+				s.AppendLine("[" + f.Name + "]" + (texts.Length > 0 ? " " + texts : ""));
+			}
+		}
+		List<string> buttons = new List<string>();
+		foreach (UIButton b in (UIButton[])Object.FindObjectsOfType(typeof(UIButton)))
+		{
+			buttons.Add(string.IsNullOrEmpty(b.methodToInvoke) ? "tap " + b.gameObject.name : "press " + b.methodToInvoke);
+		}
+		if (buttons.Count > 0)
+		{
+			s.AppendLine("buttons: " + string.Join(", ", buttons));
+		}
+		if (Map.Instance != null && Map.Instance.gameObject.active && Map.Instance.Castles != null)
+		{
+			s.AppendLine("map " + Map.Instance.ID + "   time left: " + (int)Map.Instance.CurrentTime);
+			foreach (Castle c in Map.Instance.Castles)
+			{
+				Vector3 p = sc.GameCamera.WorldToScreenPoint(c.transform.position);
+				s.AppendLine("  castle " + c.ID + " " + (c.Config == null ? "?" : c.Config.ShiLiType.ToString()) + " troops " + c.CurrentBingLiCount
+					+ (c.wuJiang != null ? " general " + c.wuJiang.Init_WuJiangName : "") + " at " + (int)p.x + " " + (int)p.y);
+			}
+		}
+		return s.ToString().TrimEnd();
+	}
+
+	/// <summary>The texts and the numbers shown on an active screen, in their order under it.</summary>
+	static string Texts(GameObject panel)
+	{
+		List<string> texts = new List<string>();
+		foreach (Component c in panel.GetComponentsInChildren<Component>())
+		{
+			string t = null;
+			if (c is SpriteText)
+			{
+				t = ((SpriteText)c).Text;
+			}
+			else if (c is tk2dTextMesh)
+			{
+				t = ((tk2dTextMesh)c).text;
+			}
+			else if (c is NumberShow && ((NumberShow)c).CurrentNumbers != null)
+			{
+				t = Number((NumberShow)c);
+			}
+			if (!string.IsNullOrEmpty(t))
+			{
+				texts.Add("\"" + t.Replace("\n", " ") + "\"");
+			}
+		}
+		return string.Join(" ", texts);
+	}
+
+	static string Number(NumberShow n)
+	{
+		List<GameObject> digits = n.CurrentNumbers.FindAll(d => d != null && d.active);
+		digits.Sort((a, b) => a.transform.position.x.CompareTo(b.transform.position.x));
+		StringBuilder s = new StringBuilder();
+		foreach (GameObject d in digits)
+		{
+			Glyph g = d.GetComponent<Glyph>();
+			if (g != null)
+			{
+				s.Append(g.Value);
+			}
+		}
+		return s.ToString();
+	}
+}
