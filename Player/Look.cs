@@ -19,11 +19,16 @@ public static class Look
 		s.AppendLine("state: " + sc.CurrentState + "   coins: " + sc.GetCurrentCoinCount());
 		foreach (FieldInfo f in typeof(SystemControl).GetFields())
 		{
-			GameObject panel = f.GetValue(sc) as GameObject;
+			// A pointing hand (UIGesture) counts while it says something.
+			object v = f.GetValue(sc);
+			GameObject panel = v is UIGesture ? ((UIGesture)v).gameObject : v as GameObject;
 			if (f.Name.StartsWith("UI_") && panel != null && panel.active)
 			{
 				string texts = Texts(panel);
-				s.AppendLine("[" + f.Name + "]" + (texts.Length > 0 ? " " + texts : ""));
+				if (texts.Length > 0 || v is GameObject)
+				{
+					s.AppendLine("[" + f.Name + "]" + (texts.Length > 0 ? " " + texts : ""));
+				}
 			}
 		}
 		List<string> buttons = new List<string>();
@@ -55,6 +60,10 @@ public static class Look
 		foreach (Component c in panel.GetComponentsInChildren<Component>())
 		{
 			string t = null;
+			if (Hidden(c.transform))
+			{
+				continue;
+			}
 			if (c is SpriteText)
 			{
 				t = ((SpriteText)c).Text;
@@ -73,6 +82,19 @@ public static class Look
 			}
 		}
 		return string.Join(" ", texts);
+	}
+
+	/// <summary>Shrunk to nothing: a zoom that has not played (an unearned star, say).</summary>
+	static bool Hidden(Transform t)
+	{
+		for (; t != null; t = t.parent)
+		{
+			if (t.localScale.x == 0)
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	static string Number(NumberShow n)
