@@ -153,8 +153,8 @@ public class WuJiangManager : MonoBehaviour
                 chuZhengWuJiangs.RemoveAt(i);
                 wj.Init_InChuZhengList = false;
 
-                this.ResetChuZhengWuJiangIndexs();
                 cmmnDataMgr.SaveWuJiangInfo(wj);
+                this.ResetChuZhengWuJiangIndexs();
 
                 break;
             }
