@@ -23,7 +23,9 @@ public static partial class Scenes
 		"Run_Dust", "Fighting_YanWu", "Bird", "Play",
 		"Castle_FangYu", "Castle_HuanDiaoBuBing", "Castle_HuanDiaoChuiBing", "Castle_HuanDiaoJianBing", "Castle_PoShangXian",
 		"Castle_WuJiangChengBao", "Castle_ZhangBing", "FangZheng_BaoJi", "FangZheng_BinDong", "FangZheng_GongJi",
-		"FangZheng_RanShao", "FangZheng_ShuDu", "FangZheng_WuShiDiXing" };
+		"FangZheng_RanShao", "FangZheng_ShuDu", "FangZheng_WuShiDiXing",
+		"Bin_Qibing_Lan", "Bin_Chebing_Lan", "Bin_Gongbing_Lan", "Bin_Dunbing_Lan", "Bin_Qiangbing_Lan",
+		"Bin_Qibing_Lv", "Bin_Chebing_Lv", "Bin_Gongbing_Lv", "Bin_Dunbing_Lv", "Bin_Qiangbing_Lv", "Flag_Huang", "Flag_Lan", "Flag_Lv" };
 
 	public static void Load(string name)
 	{
