@@ -72,14 +72,7 @@ namespace UnityEngine
 		/// <summary>Loads the named scene now, as the start of the program does.</summary>
 		public static void LoadLevel(string name)
 		{
-			foreach (GameObject go in objects.ToArray())
-			{
-				Kill(go);
-			}
-			objects.Clear();
-			invokes.Clear();
-			coroutines.Clear();
-			destroyQueue.Clear();
+			Unload();
 			LoadedLevel = name;
 			BeginLoad();
 			SceneLoader(name);
@@ -93,13 +86,7 @@ namespace UnityEngine
 			objects.Add(go);
 		}
 
-		internal static void RequestLevel(string name)
-		{
-			pendingLevel = name;
-		}
-
-		/// <summary>Clears every object and all state, as before the first scene.</summary>
-		public static void Reset()
+		static void Unload()
 		{
 			foreach (GameObject go in objects.ToArray())
 			{
@@ -109,6 +96,17 @@ namespace UnityEngine
 			invokes.Clear();
 			coroutines.Clear();
 			destroyQueue.Clear();
+		}
+
+		internal static void RequestLevel(string name)
+		{
+			pendingLevel = name;
+		}
+
+		/// <summary>Clears every object and all state, as before the first scene.</summary>
+		public static void Reset()
+		{
+			Unload();
 			Errors.Clear();
 			pendingLevel = null;
 			QuitRequested = false;
