@@ -49,6 +49,22 @@ public static class Look
 				s.AppendLine("  castle " + c.ID + " " + (c.Config == null ? "?" : c.Config.ShiLiType.ToString()) + " troops " + c.CurrentBingLiCount
 					+ (c.wuJiang != null ? " general " + c.wuJiang.Init_WuJiangName : "") + " at " + (int)p.x + " " + (int)p.y);
 			}
+			// The formations on the march and the coins to tap.
+			List<FangZheng> marching = new List<FangZheng>(FangZheng.ValidFangZhengs_Player);
+			marching.AddRange(FangZheng.ValidFangZhengs_AI);
+			foreach (FangZheng f in marching)
+			{
+				Vector3 p = sc.GameCamera.WorldToScreenPoint(f.transform.position);
+				s.AppendLine("  formation " + f.Config.ShiLiType + " troops " + f.XiaoBingCount + " to castle " + f.Castle_Aim.ID + " at " + (int)p.x + " " + (int)p.y);
+			}
+			foreach (Coin c in (Coin[])Object.FindObjectsOfType(typeof(Coin)))
+			{
+				Vector3 p = sc.GameCamera.WorldToScreenPoint(c.transform.position);
+				if (c.CurrentState == CoinState.Normal)
+				{
+					s.AppendLine("  coin at " + (int)p.x + " " + (int)p.y);
+				}
+			}
 		}
 		return s.ToString().TrimEnd();
 	}

@@ -164,8 +164,13 @@ public static partial class Scenes
 		Map map = Add<Map>(go);
 		map.go_Background = Obj("Background", go);
 		Look(map.go_Background);
+		// Lists as the prefab keeps them, empty: the level data fills them.
 		map.Castles = new List<Castle>();
 		map.AIYuanBings = new List<AIYuanBing>();
+		map.AIConfigs = new List<AIConfig>();
+		map.Occupations = new List<GameObject>();
+		map.TerrainEffects = new List<TerrainEffect>();
+		map.UnlockWuJiangs = new List<WuJiang>();
 		sc.Preafb_Map = go;
 
 		sc.Prefab_TerrainEffect_CaoDi = TerrainPrefab(SystemControl.ConstTerrainEffect_CaoDiXianJing);

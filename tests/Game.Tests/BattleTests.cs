@@ -1,0 +1,240 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+	/// <summary>A new game enters the level as the victory screen's "next level" does, and the start tip is tapped away.</summary>
+	static Map Enter(int id)
+	{
+		PlayerSession.Start();
+		UnityEngine.Random.InitState(id);
+		PlayerSession.Do("wait 6");
+		SystemControl.Instance.OpenMapDirectByID(id);
+		PlayerSession.Do("touch 160 240");
+		Assert.Equal(GameState.Game, SystemControl.Instance.CurrentState);
+		return Map.Instance;
+	}
+
+	/// <summary>Runs frames until the condition holds, for at most that many seconds; whether it held.</summary>
+	static bool RunUntil(Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds && !done(); t += Program.Step)
+		{
+			Engine.Step(Program.Step);
+		}
+		return done();
+	}
+
+	[Fact]
+	public void CastlesRaiseTroopsEachSecondUpToTheirLimit()
+	{
+		Map map = Enter(4);
+		Castle big = map.Castles[0], small = map.Castles[1], neutral = map.Castles[2], caoCao = map.Castles[3];
+		PlayerSession.Do("wait 3");
+
+		Assert.InRange(big.CurrentBingLiCount, 1500 + 2 * 60, 1500 + 4 * 60);
+		Assert.Equal(200, neutral.CurrentBingLiCount);
+		// 曹操 raises his castle's troops half as fast again.
+		Assert.Equal(90, caoCao.CurrentBingLiSpeed);
+		PlayerSession.Do("wait 25");
+		Assert.Equal(3000, big.CurrentBingLiCount);
+		Assert.Equal(1000, small.CurrentBingLiCount);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AFormationGoesRoundAnObstacleToItsAimAndTakesIt()
+	{
+		Map map = Enter(4);
+		Castle from = map.Castles[0], aim = map.Castles[2];
+		ObstacleGridComponent grid = SystemControl.Instance.GridComponent;
+		// The wall stands on the straight way between the two castles.
+		Assert.True(grid.IsNodeBlocked(grid.GetPathNodeIndex(map.Occupations[0].transform.position)));
+
+		from.ChuBing(0, aim);
+		FangZheng fz = FangZheng.ValidFangZhengs_Player[0];
+		Assert.Equal(1000, fz.XiaoBingCount);
+		Assert.True(RunUntil(() =>
+		{
+			Assert.False(grid.IsNodeBlocked(grid.GetPathNodeIndex(fz.transform.position)));
+			return aim.Config == from.Config;
+		}, 10));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ADragFromAnOwnCastleToAnEnemyCastleSendsTroopsThatLoseSomeOnTheGrass()
+	{
+		Map map = Enter(4);
+		Castle from = map.Castles[1], aim = map.Castles[3];
+		int troops = from.CurrentBingLiCount;
+		PlayerSession.Do("drag 240 80 240 400");
+
+		FangZheng fz = FangZheng.ValidFangZhengs_Player.Find(f => f.Castle_Aim == aim);
+		Assert.Equal(500, fz.XiaoBingCount);
+		Assert.InRange(from.CurrentBingLiCount, troops - 500, troops - 500 + 30);
+		// The grass on the way costs the archers a tenth of their troops.
+		Assert.True(RunUntil(() => fz.XiaoBingCount == 450, 4));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void TheAIAttacksAndReinforcementsComeWhenTheTimeRunsOut()
+	{
+		Map map = Enter(3);
+		SystemControl sc = SystemControl.Instance;
+		Assert.True(RunUntil(() => FangZheng.ValidFangZhengs_AI.Exists(f => f.Castle_Aim.Config == sc.CurrentPlayerShiLi), 12));
+
+		Assert.True(RunUntil(() => map.CurrentTime < 4, 30));
+		Assert.True(sc.UI_Go_YuanBinTip.active);
+		AIYuanBing yb = map.AIYuanBings[0];
+		Assert.True(RunUntil(() => map.IsAIYB, 5));
+		FangZheng fz = FangZheng.ValidFangZhengs_AI[FangZheng.ValidFangZhengs_AI.Count - 1];
+		Assert.Equal(1000, fz.XiaoBingCount);
+		Assert.Same(yb.NearestCastle, fz.Castle_Aim);
+		Assert.Equal(30, (int)map.CurrentTime);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ACoinTappedGivesGold()
+	{
+		Enter(4);
+		SystemControl sc = SystemControl.Instance;
+		Vector3 p = Vector3.zero;
+		// Coins fall anywhere around the battlefield: the player taps the first one on the screen.
+		Assert.True(RunUntil(() =>
+		{
+			foreach (Coin c in UnityEngine.Object.FindObjectsOfType(typeof(Coin)))
+			{
+				p = sc.GameCamera.WorldToScreenPoint(c.transform.position);
+				if (c.CurrentState == CoinState.Normal && p.x > 10 && p.x < 310 && p.y > 10 && p.y < 470)
+				{
+					return true;
+				}
+			}
+			return false;
+		}, 40));
+		int coins = sc.GetCurrentCoinCount();
+		PlayerSession.Do("touch " + (int)p.x + " " + (int)p.y);
+		Assert.Equal(coins + 30, sc.GetCurrentCoinCount());
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void BattleMusicPlaysAndASoundWhenTroopsAreSent()
+	{
+		Enter(4);
+		AudioSource[] sources = MusicManager.Instance.GetComponentsInChildren<AudioSource>();
+		AudioSource music = Array.Find(sources, a => a.gameObject.name == "MainMusic");
+		Assert.True(music.isPlaying);
+		Assert.Equal("Background_Game", music.clip.name);
+
+		PlayerSession.Do("drag 80 80 80 304");
+		AudioSource sound = Array.Find(sources, a => a.clip != null && a.clip.name == "YingXiao_ChuZheng");
+		Assert.True(sound.isPlaying);
+		PlayerSession.Do("wait 1", "press PauseGame");
+		Assert.False(sound.isPlaying);
+		Assert.False(music.isPlaying);
+		Assert.Equal(GameState.Pause, SystemControl.Instance.CurrentState);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void TheTerrainsMarkDriftsAwayFromTheFormationAndFades()
+	{
+		Map map = Enter(4);
+		map.Castles[1].ChuBing(0, map.Castles[3]);
+		FangZheng fz = FangZheng.ValidFangZhengs_Player[0];
+		LogicalEffect mark = null;
+		Assert.True(RunUntil(() => (mark = (LogicalEffect)Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(LogicalEffect)), o => true)) != null, 4));
+
+		float drift = mark.transform.position.z - fz.transform.position.z;
+		PlayerSession.Do("wait 0.7");
+		Assert.True(mark.transform.position.z - fz.transform.position.z > drift + 0.02f);
+		Assert.True(mark.icon.color.a < 1);
+		Assert.True(RunUntil(() => !mark.gameObject.active, 1));
+		Assert.Empty(Engine.Errors);
+	}
+
+	/// <summary>
+	/// A new game opens a tutorial map as the big map's first two castles do (InitMap), through the guided
+	/// route's own steps. The scene builds the big map and the battle's hand before the tutorial maps, and
+	/// after them: their links are set here as the scene means them.
+	/// </summary>
+	static Map EnterTutorial(int id)
+	{
+		PlayerSession.Start();
+		PlayerSession.Do("wait 6");
+		SystemControl sc = SystemControl.Instance;
+		Map map = id == 1 ? sc.GuideMap1 : sc.GuideMap2;
+		UIMapCastle.SelectCastle = UIMap.Instance.GetCastle(id);
+		UIMapCastle.SelectCastle.InitMap = map;
+		sc.GuideMap1.GetComponent<Guide_SmallMap1>().uigesture = sc.UI_Gesture_Game;
+		sc.OAControl_OpenGameMap();
+		sc.ContinueGame();
+		PlayerSession.Do("touch 160 240");
+		Assert.Same(map, Map.Instance);
+		return map;
+	}
+
+	[Fact]
+	public void TheFirstTutorialShowsTheSwipeUntilTroopsAreSentTwice()
+	{
+		Map map = EnterTutorial(1);
+		UIGesture hand = SystemControl.Instance.UI_Gesture_Game;
+		PlayerSession.Do("wait 1");
+		Assert.True(hand.gameObject.active);
+		Assert.Equal("完成一次出兵", hand.Text_Bottom.Text);
+
+		PlayerSession.Do("drag 80 80 160 240", "wait 1", "drag 240 80 160 240");
+		Assert.Equal(2, map.Castles.FindAll(c => c.CurrentBingLiCount < c.InitBingLiCount).Count);
+		Assert.True(RunUntil(() => !hand.gameObject.active, 3));
+		PlayerSession.Do("wait 4");
+		Assert.False(hand.gameObject.active);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void TheSecondTutorialShowsTheEmptyCastleThenTheTroopTypesATapEach()
+	{
+		Map map = EnterTutorial(2);
+		SystemControl sc = SystemControl.Instance;
+		Guide_TipInfo info = sc.UI_Go_GuideInfo.GetComponent<Guide_TipInfo>();
+		PlayerSession.Do("wait 2");
+		Assert.Equal(GameState.GuideSmallMap, sc.CurrentState);
+		Assert.Equal("占领空城", info.go_title.Text);
+		// The empty castle is lifted over the fog.
+		Assert.True(map.Castles[1].transform.position.y > sc.Game_Go_Fog.transform.position.y);
+
+		PlayerSession.Do("touch 160 240");
+		Assert.Equal("兵种相克", info.go_title.Text);
+		Assert.Equal(0, map.Castles[1].transform.position.y);
+		PlayerSession.Do("touch 160 240");
+		Assert.Equal(GameState.Game, sc.CurrentState);
+		Assert.False(sc.UI_Go_GuideInfo.active);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ThePoolHandsOutCopiesAndTakesThemBack()
+	{
+		PlayerSession.Start();
+		PlayerSession.Do("wait 6");
+		SystemControl sc = SystemControl.Instance;
+		MyPool pool = MyPool.GetInstance();
+		// The boot leaves two formations ready.
+		Assert.Equal(2, pool.CheckPoolObjCount(SystemControl.ConstFangZheng));
+
+		GameObject a = sc.GetGO_Effect(), b = sc.GetGO_Effect();
+		Assert.NotSame(a, b);
+		Assert.True(a.active && b.active && a.GetComponent<Anim>() != null);
+		pool.FreeGameObject(a);
+		Assert.False(a.active);
+		Assert.Same(a, sc.GetGO_Effect());
+		Assert.True(a.active);
+		Assert.Empty(Engine.Errors);
+	}
+}
