@@ -34,6 +34,10 @@ public static class Look
 		List<string> buttons = new List<string>();
 		foreach (UIButton b in (UIButton[])Object.FindObjectsOfType(typeof(UIButton)))
 		{
+			if (Hidden(b.transform))
+			{
+				continue;
+			}
 			buttons.Add(string.IsNullOrEmpty(b.methodToInvoke) ? "tap " + b.gameObject.name : "press " + b.methodToInvoke);
 		}
 		if (buttons.Count > 0)
