@@ -30,8 +30,6 @@ public static partial class Scenes
 		}
 		UIMapCastle first = map.UIMapCastles[0];
 		first.InitIsLock = false;
-		first.InitMap = sc.GuideMap1;
-		map.UIMapCastles[1].InitMap = sc.GuideMap2;
 		sc.UICastle_KaiTongGuanKa = map.UIMapCastles[4];
 
 		// The frame around the map, with the buttons that stay on the screen; hidden until the map opens.
@@ -92,6 +90,19 @@ public static partial class Scenes
 		tipInfo.go_Contents = new List<SpriteText> { Text(tip, "Line1"), Text(tip, "Line2"), Text(tip, "Line3") };
 		Zoom(tip);
 		Button(tip, "CloseGuideInfo");
+	}
+
+	/// <summary>The first two castles open the tutorial maps, built by the battle's part after the big map;
+	/// the big-map guide's last step points at the first one's castles.</summary>
+	static void LinkGuideMaps()
+	{
+		List<UIMapCastle> castles = sc.UI_Go_BigMap.GetComponent<UIMap>().UIMapCastles;
+		castles[0].InitMap = sc.GuideMap1;
+		castles[1].InitMap = sc.GuideMap2;
+		Guide_GuangKai guide = GameObject.Find("Guide_GuangKai").GetComponent<Guide_GuangKai>();
+		guide.PlayerCastel1 = sc.GuideMap1.PlayerInitCastles[0].GetComponent<UI_GameCooridateChange>();
+		guide.PlayerCastle2 = sc.GuideMap1.PlayerInitCastles[1].GetComponent<UI_GameCooridateChange>();
+		guide.AICastle = sc.GuideMap1.OtherInitCastles[0].GetComponent<UI_GameCooridateChange>();
 	}
 
 	/// <summary>A level castle on the map; its button is named "Castle" + ID, for `tap`.</summary>

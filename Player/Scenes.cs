@@ -90,6 +90,7 @@ public static partial class Scenes
 		BuildBigMap(ui);
 		BuildShop(ui);
 		BuildBattle();
+		LinkGuideMaps();
 		BuildBattleScreens(ui);
 
 		// SystemControl starts after the screens it hides have started.
