@@ -43,6 +43,8 @@ public static partial class Scenes
 		Text(warning, "Text", "敌军援兵将至");
 
 		sc.UI_Gesture_Game = Gesture(ui);
+		// The first tutorial map, built before the screens, points with this hand too.
+		sc.GuideMap1.GetComponent<Guide_SmallMap1>().uigesture = sc.UI_Gesture_Game;
 	}
 
 	/// <summary>The coins, the timer, the two items with their prices and the pause button over the battlefield.</summary>
