@@ -102,7 +102,6 @@ public static partial class Scenes
 		Guide_GuangKai guide = GameObject.Find("Guide_GuangKai").GetComponent<Guide_GuangKai>();
 		guide.PlayerCastel1 = sc.GuideMap1.PlayerInitCastles[0].GetComponent<UI_GameCooridateChange>();
 		guide.PlayerCastle2 = sc.GuideMap1.PlayerInitCastles[1].GetComponent<UI_GameCooridateChange>();
-		guide.AICastle = sc.GuideMap1.OtherInitCastles[0].GetComponent<UI_GameCooridateChange>();
 	}
 
 	/// <summary>A level castle on the map; its button is named "Castle" + ID, for `tap`.</summary>
@@ -169,16 +168,8 @@ public static partial class Scenes
 		d.WenZhiList.itemSpacing = 0.04f;
 		d.WenZhiList.viewLength = 0.4f;
 		forms.WuJiangDetailList = d.WenZhiList;
+		// Its lines are the shop's (sc.UI_Go_ShopDetailItemWenZhi).
 		menu.WuJiangDetail = d;
-
-		GameObject line = Prefab("ShopDetailItemWenZhi");
-		Add<UIListItemContainer>(line);
-		UIShopItemDetailWenZhi wenzhi = Add<UIShopItemDetailWenZhi>(line);
-		wenzhi.Area = Obj("Area", line);
-		Look(wenzhi.Area);
-		wenzhi.Text = Text(line, "Text");
-		line.active = false;
-		sc.UI_Go_ShopDetailItemWenZhi = line;
 
 		GameObject row = Prefab("BigMapWuJiangRow");
 		Add<UIListItemContainer>(row);

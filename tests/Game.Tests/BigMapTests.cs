@@ -61,6 +61,7 @@ public class BigMapTests
 		Assert.Equal(GameState.GuideGuanKa, sc.CurrentState);
 		Assert.Equal("点击下一步", sc.UI_Gesture.Text_Middle.Text);
 
+		// The guide keeps Previous off, then Next while the sortie slots are empty, then Start until both own castles are picked.
 		PlayerSession.Do("press OAControl_GoNext", "press OAControl_GoPrevious");
 		Assert.True(sc.UI_Go_WuJiangXuanZhe.active);
 		PlayerSession.Do("tap 出征关羽", "tap 出征张飞", "wait 1", "press OAControl_GoNext");
@@ -68,6 +69,10 @@ public class BigMapTests
 		Assert.True(sc.UI_Go_WuJiangXuanZhe.active);
 		PlayerSession.Do("tap 关羽", "wait 1");
 		Assert.Equal("点击下一步", sc.UI_Gesture.Text_Middle.Text);
+		PlayerSession.Do("press OAControl_GoNext", "wait 1", "press OAControl_StartGame");
+		Assert.Same(sc.GuideMap1, Map.Instance);
+		Assert.Equal("选择玩家城堡1", sc.UI_Gesture.Text_Bottom.Text);
+		Assert.Equal(GameState.Game_WuJiangSetting, sc.CurrentState);
 		Assert.Empty(Engine.Errors);
 	}
 }
