@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -148,8 +147,9 @@ public class BattleTests
 		Map map = Enter(4);
 		map.Castles[1].ChuBing(0, map.Castles[3]);
 		FangZheng fz = FangZheng.ValidFangZhengs_Player[0];
-		LogicalEffect mark = null;
-		Assert.True(RunUntil(() => (mark = (LogicalEffect)Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(LogicalEffect)), o => true)) != null, 4));
+		UnityEngine.Object[] marks = null;
+		Assert.True(RunUntil(() => (marks = UnityEngine.Object.FindObjectsOfType(typeof(LogicalEffect))).Length > 0, 4));
+		LogicalEffect mark = (LogicalEffect)marks[0];
 
 		float drift = mark.transform.position.z - fz.transform.position.z;
 		PlayerSession.Do("wait 0.7");
@@ -159,25 +159,18 @@ public class BattleTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	/// <summary>
-	/// A new game opens a tutorial map as the big map's first two castles do (InitMap), through the guided
-	/// route's own steps. The scene builds the big map and the battle's hand before the tutorial maps, and
-	/// after them: their links are set here as the scene means them.
-	/// </summary>
+	/// <summary>A new game opens a tutorial map of the big map's first castles (their InitMap) by the guided route's own steps.</summary>
 	static Map EnterTutorial(int id)
 	{
 		PlayerSession.Start();
 		PlayerSession.Do("wait 6");
 		SystemControl sc = SystemControl.Instance;
-		Map map = id == 1 ? sc.GuideMap1 : sc.GuideMap2;
 		UIMapCastle.SelectCastle = UIMap.Instance.GetCastle(id);
-		UIMapCastle.SelectCastle.InitMap = map;
-		sc.GuideMap1.GetComponent<Guide_SmallMap1>().uigesture = sc.UI_Gesture_Game;
 		sc.OAControl_OpenGameMap();
 		sc.ContinueGame();
 		PlayerSession.Do("touch 160 240");
-		Assert.Same(map, Map.Instance);
-		return map;
+		Assert.Same(id == 1 ? sc.GuideMap1 : sc.GuideMap2, Map.Instance);
+		return Map.Instance;
 	}
 
 	[Fact]
