@@ -39,7 +39,7 @@ public static partial class Scenes
 		guide1.waitingTime = 1;
 		guide1.touchControl = touch;
 		guide1.systemControl = sc;
-		guide1.uigesture = sc.UI_Gesture_Game;
+		// Its hand (uigesture) is the battle's, UI_Gesture_Game: the screens' part, built after this one, links it.
 		guide1.WanJiaCastles = new List<Guide_BringFront>();
 		guide1.BingLiObjs = new List<Guide_BringFront>();
 		guide1.GestureFroms = new List<UI_GameCooridateChange>();
