@@ -70,7 +70,7 @@ public static class Levels
 				C(ShiLiType.Shu, CastleSize.Middle, BinType.QiangBin, 1000, -0.1f, -0.2f);
 				C(ShiLiType.Shu, CastleSize.Small, BinType.DunBin, 800, 0.1f, -0.2f);
 				C(ShiLiType.None, CastleSize.Small, BinType.GongBin, 0, 0, 0);
-				C(ShiLiType.Wei, CastleSize.Middle, BinType.QiangBin, 600, 0, 0.2f);
+				C(ShiLiType.Wei, CastleSize.Small, BinType.QiangBin, 300, 0, 0.2f);
 				AI(0, 0, 60);
 				break;
 			case 2:
