@@ -76,12 +76,14 @@ public static partial class Scenes
 			wj => sc.wuJiangMgr.wuJiangs.Find(w => w.ID == wj).gameObject);
 	}
 
-	/// <summary>A faction's colour, its castles' sprites and its soldiers' and flag's clips (the neutral one marches and flies none).</summary>
+	/// <summary>A faction's colour (its troops'), its castles' sprites and its soldiers' and flag's clips (the neutral one marches and flies none).</summary>
 	static ShiLiConfig Faction(ShiLiType type, Color color, string clips)
 	{
 		ShiLiConfig c = Add<ShiLiConfig>(Obj("ShiLi_" + type, null));
 		c.ShiLiType = type;
-		c.ChengBaoColor = c.BingLiColor = color;
+		// The castles' art carries the faction's colour: their tint is white, which the setup dims and the battle restores.
+		c.ChengBaoColor = Color.white;
+		c.BingLiColor = color;
 		c.CastleName_Big = "Castle_Big_" + type;
 		c.CastleName_Middle = "Castle_Middle_" + type;
 		c.CastleName_Samll = "Castle_Small_" + type;

@@ -7,7 +7,7 @@ using Xunit;
 public class ScreenTests
 {
 	/// <summary>A new game on the big map: level id entered as the result screen's tiles enter it, started with a touch.</summary>
-	static SystemControl Battle(int id, string save = null)
+	internal static SystemControl Battle(int id, string save = null)
 	{
 		PlayerSession.Start(save ?? Directory.CreateTempSubdirectory().FullName);
 		PlayerSession.Do("wait 6", "press LoadBigMap");
@@ -23,7 +23,7 @@ public class ScreenTests
 	}
 
 	/// <summary>Every castle goes to that side, as the fighting would leave them.</summary>
-	static void GiveAll(ShiLiConfig owner)
+	internal static void GiveAll(ShiLiConfig owner)
 	{
 		foreach (Castle c in Map.Instance.Castles)
 		{
