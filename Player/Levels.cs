@@ -2,7 +2,8 @@
 // reinforcements, terrain, occupations, the map's lists filled) and written by the game's own
 // MapManager.SaveMaps to Assets/Resources/maps.txt (run the Player with --save-maps). The scene's two
 // tutorial maps (SystemControl.GuideMap1/2) are built from the layouts of levels 1 and 2.
-// Positions are on the X/Z plane of the battlefield (about 0.4 x 0.6 units around the origin).
+// Positions are on the X/Z plane of the battlefield, written in layout units that S turns into world
+// units: 0.1 is 80 screen points under GameCamera, whose 480 points span 1 unit (size 0.5).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -10,6 +11,8 @@ using UnityEngine;
 public static class Levels
 {
 	public static readonly int[] IDs = { 1, 2, 3, 4, 30 };
+	/// <summary>World units per layout unit: the layouts span 0.4 x 0.6 of them, the screen's 0.67 x 1 world units.</summary>
+	public const float S = 0.5f / 0.3f;
 
 	static Map map;
 	static Func<GameObject> newCastle;
@@ -111,11 +114,11 @@ public static class Levels
 				C(ShiLiType.Wei, CastleSize.Big, BinType.DunBin, 1200, 0.1f, 0.2f, 6);
 				AI(0, 0.5f, 20);
 				GameObject wall = Part<FootprintComponent>("Occupation", -0.1f, -0.06f).gameObject;
-				wall.transform.localScale = new Vector3(0.1f, 0.05f, 0.02f);
+				wall.transform.localScale = new Vector3(0.1f * S, 0.05f, 0.02f * S);
 				map.Occupations.Add(wall);
 				TerrainEffect grass = Part<TerrainEffect>("CaoDi", 0.1f, 0);
 				grass.gameObject.tag = SystemControl.ConstTerrainEffect_CaoDiXianJing;
-				grass.transform.localScale = new Vector3(0.1f, 0.02f, 0.06f);
+				grass.transform.localScale = new Vector3(0.1f * S, 0.02f, 0.06f * S);
 				grass.EffectBinTypes.AddRange(new BinType[] { BinType.QiangBin, BinType.DunBin, BinType.GongBin });
 				grass.EffectBinLi = -0.1f;
 				grass.EffectSpeed = -0.3f;
@@ -137,7 +140,7 @@ public static class Levels
 	{
 		GameObject go = new GameObject(name);
 		go.transform.parent = map.transform;
-		go.transform.localPosition = new Vector3(x, 0, z);
+		go.transform.localPosition = new Vector3(x * S, 0, z * S);
 		return go.AddComponent<T>();
 	}
 
@@ -146,7 +149,7 @@ public static class Levels
 	{
 		GameObject go = newCastle();
 		go.transform.parent = map.transform;
-		go.transform.localPosition = new Vector3(x, 0, z);
+		go.transform.localPosition = new Vector3(x * S, 0, z * S);
 		Castle c = go.GetComponent<Castle>();
 		c.ID = map.Castles.Count + 1;
 		c.InitConfig = config(owner);

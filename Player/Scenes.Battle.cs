@@ -1,12 +1,15 @@
 // The battle's part of the main scene: the factions, the prefabs the spawners copy through the pool,
 // the path-finding grid and manager, the collision manager, the gesture control and its trigger box,
 // the place coins fly to, and the two tutorial maps (GuideMap1/2, built from the layouts of levels 1
-// and 2) that the big map opens. The battlefield is the X/Z plane under GameCamera.
+// and 2) that the big map opens. The battlefield is the X/Z plane under GameCamera; sizes on it are in
+// layout units times Levels.S, as the level layouts are.
 using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class Scenes
 {
+	const float S = Levels.S;
+
 	static partial void BuildBattle()
 	{
 		sc.ShiLiConfigs = new ShiLiConfig[] { Faction(ShiLiType.None, new Color(0.7f, 0.7f, 0.7f), null),
@@ -15,10 +18,10 @@ public static partial class Scenes
 		sc.CurrentNoneShiLi = sc.ShiLiConfigs[0];
 		sc.CurrentPlayerShiLi = sc.ShiLiConfigs[1];
 		sc.MapParent = Obj("MapParent", null);
-		// Cells of 0.02 over 0.48 x 0.68 units around the origin: the battlefield and a margin.
+		// Cells of 0.02 over 0.48 x 0.68 layout units around the origin: the battlefield and a margin.
 		sc.GridComponent = Add<ObstacleGridComponent>(Obj("GridComponent", null));
-		sc.GridComponent.m_origin = new Vector3(-0.24f, 0, -0.34f);
-		sc.GridComponent.m_cellSize = 0.02f;
+		sc.GridComponent.m_origin = new Vector3(-0.24f * S, 0, -0.34f * S);
+		sc.GridComponent.m_cellSize = 0.02f * S;
 		sc.GridComponent.m_numCols = 24;
 		sc.GridComponent.m_numRows = 34;
 		sc.PathManager = Add<PathManagerComponent>(Obj("PathManager", null));
@@ -26,9 +29,9 @@ public static partial class Scenes
 		Add<ColliderManager>(Obj("ColliderManager", null));
 		sc.playerGestureCtrl = Add<PlayerGestureControl>(Obj("PlayerGestureControl", null));
 		sc.playerGestureCtrl.SystemCtrl = sc;
-		// Stretched by a drag from the origin castle: 2 units long along its x, it meets the castles' CASTLE_DIR boxes.
+		// Stretched by a drag from the origin castle: 2 world units long along its x, it meets the castles' CASTLE_DIR boxes.
 		GameObject trigger = Obj("CastleColliderTriger", null, 0, CastleColliderTriger.Y, 0);
-		Box(trigger, new Vector3(2, 0.02f, 0.04f), Vector3.zero, true);
+		Box(trigger, new Vector3(2, 0.02f, 0.04f * S), Vector3.zero, true);
 		Add<CastleColliderTriger>(trigger);
 		sc.UIGoldCooridate = Add<UI_GameCooridateChange>(Obj("UIGoldCooridate", uiCamera.transform.parent.gameObject, -0.3f, 0.7f, 0));
 		BattlePrefabs();
@@ -76,7 +79,7 @@ public static partial class Scenes
 			wj => sc.wuJiangMgr.wuJiangs.Find(w => w.ID == wj).gameObject);
 	}
 
-	/// <summary>A faction's colour (its troops'), its castles' sprites and its soldiers' and flag's clips (the neutral one marches and flies none).</summary>
+	/// <summary>A faction's colour (its troops'), its castles' sprites and its soldiers' clips (the neutral one marches none).</summary>
 	static ShiLiConfig Faction(ShiLiType type, Color color, string clips)
 	{
 		ShiLiConfig c = Add<ShiLiConfig>(Obj("ShiLi_" + type, null));
@@ -94,7 +97,6 @@ public static partial class Scenes
 			c.GongbinAnimName = "Bin_Gongbing_" + clips;
 			c.QibinAnimName = "Bin_Qibing_" + clips;
 			c.ChebinAnimName = c.ChebinAnimNameBei = "Bin_Chebing_" + clips;
-			c.FlagAnimName = "Flag_" + clips;
 		}
 		return c;
 	}
@@ -105,7 +107,7 @@ public static partial class Scenes
 
 		GameObject go = Prefab("FangZheng");
 		go.tag = SystemControl.ConstFangZheng;
-		Box(go, new Vector3(0.04f, 0.04f, 0.04f), Vector3.zero, true);
+		Box(go, new Vector3(0.04f * S, 0.04f, 0.04f * S), Vector3.zero, true);
 		FangZheng fz = Add<FangZheng>(go);
 		Add<PathAgentComponent>(go);
 		Add<NavigationAgentComponent>(go);
@@ -130,25 +132,17 @@ public static partial class Scenes
 
 		go = Prefab("LogicalEffect");
 		LogicalEffect le = Add<LogicalEffect>(go);
-		le.icon = Sprite(Obj("Icon", go, -0.03f, 0, 0));
-		le.symbol = Sprite(Obj("Symbol", go, -0.015f, 0, 0));
+		le.icon = Sprite(Obj("Icon", go, -0.03f * S, 0, 0));
+		le.symbol = Sprite(Obj("Symbol", go, -0.015f * S, 0, 0));
 		le.numberShow = Numbers(go, "Number");
 		sc.Prefab_LogicalEffect = go;
 
-		go = Prefab("BeiKe");
-		Sprite(go);
-		Add<BeiKe>(go);
-		sc.Prefab_BeiKeEffect = go;
-
 		sc.Prefab_Fire = ParticlePrefab("Fire");
 		sc.Prefab_Ice = ParticlePrefab("Ice");
-		sc.Prefab_CastleBigRing = ParticlePrefab("CastleBigRing");
-		sc.Prefab_CastleMiddleRing = ParticlePrefab("CastleMiddleRing");
-		sc.Prefab_CastleSmallRing = ParticlePrefab("CastleSmallRing");
 
 		go = Prefab("Coin");
 		go.tag = SystemControl.ConstCoin;
-		Box(go, new Vector3(0.05f, 0.02f, 0.05f), Vector3.zero, false);
+		Box(go, new Vector3(0.05f * S, 0.02f, 0.05f * S), Vector3.zero, false);
 		Coin coin = Add<Coin>(go);
 		coin.background = Sprite(Obj("Background", go));
 		coin.coin = Sprite(Obj("Coin", go));
@@ -195,16 +189,16 @@ public static partial class Scenes
 		n.Setting = numbers;
 		n.NumberPosition = go;
 		Sprite(go);
-		Box(go, new Vector3(0.06f, 0.1f, 0.06f), new Vector3(0, 0.05f, 0), false);
+		Box(go, new Vector3(0.06f * S, 0.1f, 0.06f * S), new Vector3(0, 0.05f, 0), false);
 		GameObject dir = Obj("Dir", go);
 		dir.tag = SystemControl.ConstCastleDir;
-		Box(dir, new Vector3(0.1f, 0.02f, 0.1f), new Vector3(0, 0.01f, 0), false);
+		Box(dir, new Vector3(0.1f * S, 0.02f, 0.1f * S), new Vector3(0, 0.01f, 0), false);
 		c.GO_SelectLight = Obj("SelectLight", go);
 		Sprite(c.GO_SelectLight);
 		c.GO_WuJiang = Obj("WuJiang", go);
-		c.WuJiangPosition = Obj("WuJiangPosition", c.GO_WuJiang, 0, 0.06f, 0.03f).transform;
+		c.WuJiangPosition = Obj("WuJiangPosition", c.GO_WuJiang, 0, 0.06f, 0.03f * S).transform;
 		c.WuJiangName = TextMesh(c.GO_WuJiang, "WuJiangName");
-		c.GO_bingLi = Obj("BingLi", go, 0, 0.1f, -0.04f);
+		c.GO_bingLi = Obj("BingLi", go, 0, 0.1f, -0.04f * S);
 		c.sprites_BingLis = new GameObject[6];
 		for (int i = 0; i < 6; i++)
 		{
@@ -220,11 +214,6 @@ public static partial class Scenes
 		c.bingtypeCtrl = Add<BingTypeControl>(type);
 		c.bingtypeCtrl.BinType = type.transform;
 		c.txtCastleName = TextMesh(go, "Name");
-		c.CastleRingPosition = go;
-		GameObject flag = Obj("Flag", go);
-		FlagControl fc = Add<FlagControl>(flag);
-		fc.anim = Animated(flag);
-		fc.Attachment = c.GO_WuJiang.transform;
 		return go;
 	}
 
@@ -233,7 +222,7 @@ public static partial class Scenes
 		tk2dSprite[] s = new tk2dSprite[count];
 		for (int i = 0; i < count; i++)
 		{
-			s[i] = Sprite(Obj("Segment" + i, bar, i * 0.012f, 0, 0));
+			s[i] = Sprite(Obj("Segment" + i, bar, i * 0.012f * S, 0, 0));
 		}
 		return s;
 	}
@@ -246,7 +235,7 @@ public static partial class Scenes
 		return go;
 	}
 
-	/// <summary>Fire, ice and the rings: particles the map clears with the other effects (tag EFFECT).</summary>
+	/// <summary>Fire and ice: particles the map clears with the other effects (tag EFFECT).</summary>
 	static GameObject ParticlePrefab(string name)
 	{
 		GameObject go = Prefab(name);

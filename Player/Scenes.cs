@@ -25,7 +25,7 @@ public static partial class Scenes
 		"Castle_WuJiangChengBao", "Castle_ZhangBing", "FangZheng_BaoJi", "FangZheng_BinDong", "FangZheng_GongJi",
 		"FangZheng_RanShao", "FangZheng_ShuDu", "FangZheng_WuShiDiXing",
 		"Bin_Qibing_Lan", "Bin_Chebing_Lan", "Bin_Gongbing_Lan", "Bin_Dunbing_Lan", "Bin_Qiangbing_Lan",
-		"Bin_Qibing_Lv", "Bin_Chebing_Lv", "Bin_Gongbing_Lv", "Bin_Dunbing_Lv", "Bin_Qiangbing_Lv", "Flag_Huang", "Flag_Lan", "Flag_Lv" };
+		"Bin_Qibing_Lv", "Bin_Chebing_Lv", "Bin_Gongbing_Lv", "Bin_Dunbing_Lv", "Bin_Qiangbing_Lv" };
 
 	public static void Load(string name)
 	{
@@ -70,7 +70,7 @@ public static partial class Scenes
 		uiCamera.orthographicSize = 0.75f;
 		gameCamera = Add<Camera>(Obj("GameCamera", null, 0, 3, 0));
 		gameCamera.transform.localEulerAngles = new Vector3(90, 0, 0);
-		gameCamera.orthographicSize = 0.3f;
+		gameCamera.orthographicSize = 0.5f;
 		gameCamera.tag = "MainCamera";
 
 		GameObject system = Obj("SystemControl", null);

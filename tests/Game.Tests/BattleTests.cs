@@ -75,7 +75,7 @@ public class BattleTests
 		Assert.Equal(500, fz.XiaoBingCount);
 		Assert.InRange(from.CurrentBingLiCount, troops - 500, troops - 500 + 30);
 		// The grass on the way costs the archers a tenth of their troops.
-		Assert.True(RunUntil(() => fz.XiaoBingCount == 450, 4));
+		Assert.True(RunUntil(() => fz.XiaoBingCount == 450, 6));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -102,20 +102,20 @@ public class BattleTests
 	{
 		Enter(4);
 		SystemControl sc = SystemControl.Instance;
-		Vector3 p = Vector3.zero;
-		// Coins fall anywhere around the battlefield: the player taps the first one on the screen.
+		Coin coin = null;
 		Assert.True(RunUntil(() =>
 		{
-			foreach (Coin c in UnityEngine.Object.FindObjectsOfType(typeof(Coin)))
-			{
-				p = sc.GameCamera.WorldToScreenPoint(c.transform.position);
-				if (c.CurrentState == CoinState.Normal && p.x > 10 && p.x < 310 && p.y > 10 && p.y < 470)
-				{
-					return true;
-				}
-			}
-			return false;
-		}, 40));
+			UnityEngine.Object[] found = UnityEngine.Object.FindObjectsOfType(typeof(Coin));
+			coin = found.Length > 0 ? (Coin)found[0] : null;
+			return coin != null && coin.CurrentState == CoinState.Normal;
+		}, 8));
+		// Coins fall anywhere in x -0.3..0.3, z -0.5..0.5: that area's corners are on the screen, so every coin is.
+		foreach (Vector3 at in new Vector3[] { new Vector3(-0.3f, 0, -0.5f), new Vector3(0.3f, 0, 0.5f) })
+		{
+			Vector3 corner = sc.GameCamera.WorldToScreenPoint(at);
+			Assert.True(corner.x >= 0 && corner.x <= 320 && corner.y >= 0 && corner.y <= 480);
+		}
+		Vector3 p = sc.GameCamera.WorldToScreenPoint(coin.transform.position);
 		int coins = sc.GetCurrentCoinCount();
 		PlayerSession.Do("touch " + (int)p.x + " " + (int)p.y);
 		Assert.Equal(coins + 30, sc.GetCurrentCoinCount());
@@ -148,7 +148,7 @@ public class BattleTests
 		map.Castles[1].ChuBing(0, map.Castles[3]);
 		FangZheng fz = FangZheng.ValidFangZhengs_Player[0];
 		UnityEngine.Object[] marks = null;
-		Assert.True(RunUntil(() => (marks = UnityEngine.Object.FindObjectsOfType(typeof(LogicalEffect))).Length > 0, 4));
+		Assert.True(RunUntil(() => (marks = UnityEngine.Object.FindObjectsOfType(typeof(LogicalEffect))).Length > 0, 7));
 		LogicalEffect mark = (LogicalEffect)marks[0];
 
 		float drift = mark.transform.position.z - fz.transform.position.z;

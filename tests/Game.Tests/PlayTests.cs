@@ -18,7 +18,7 @@ public class PlayTests
 
 		PlayerSession.Do("drag 80 80 160 240", "wait 1", "drag 240 80 160 240", "wait 6");
 		Assert.Equal(sc.CurrentPlayerShiLi, neutral.Config);
-		PlayerSession.Do("drag 160 240 160 400", "wait 1", "drag 80 80 160 400", "wait 10");
+		PlayerSession.Do("drag 160 240 160 400", "wait 1", "drag 80 80 160 400", "wait 16");
 
 		Assert.Equal(GameState.Game_Sucess, sc.CurrentState);
 		Assert.True(sc.UI_Go_GameSucess.active);
