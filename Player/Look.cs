@@ -51,7 +51,7 @@ public static class Look
 			{
 				Vector3 p = sc.GameCamera.WorldToScreenPoint(c.transform.position);
 				s.AppendLine("  castle " + c.ID + " " + (c.Config == null ? "?" : c.Config.ShiLiType.ToString()) + " troops " + c.CurrentBingLiCount
-					+ (c.wuJiang != null ? " general " + c.wuJiang.Init_WuJiangName : "") + " at " + (int)p.x + " " + (int)p.y);
+					+ (c.wuJiang != null ? " general " + c.wuJiang.Init_WuJiangName : "") + " at " + At(p));
 			}
 			// The formations on the march and the coins to tap.
 			List<FangZheng> marching = new List<FangZheng>(FangZheng.ValidFangZhengs_Player);
@@ -59,18 +59,24 @@ public static class Look
 			foreach (FangZheng f in marching)
 			{
 				Vector3 p = sc.GameCamera.WorldToScreenPoint(f.transform.position);
-				s.AppendLine("  formation " + f.Config.ShiLiType + " troops " + f.XiaoBingCount + " to castle " + f.Castle_Aim.ID + " at " + (int)p.x + " " + (int)p.y);
+				s.AppendLine("  formation " + f.Config.ShiLiType + " troops " + f.XiaoBingCount + " to castle " + f.Castle_Aim.ID + " at " + At(p));
 			}
 			foreach (Coin c in (Coin[])Object.FindObjectsOfType(typeof(Coin)))
 			{
 				Vector3 p = sc.GameCamera.WorldToScreenPoint(c.transform.position);
 				if (c.CurrentState == CoinState.Normal)
 				{
-					s.AppendLine("  coin at " + (int)p.x + " " + (int)p.y);
+					s.AppendLine("  coin at " + At(p));
 				}
 			}
 		}
 		return s.ToString().TrimEnd();
+	}
+
+	/// <summary>A screen point as `touch` and `drag` take it.</summary>
+	static string At(Vector3 p)
+	{
+		return System.Math.Round(p.x) + " " + System.Math.Round(p.y);
 	}
 
 	/// <summary>The texts and the numbers shown on an active screen, in their order under it.</summary>
