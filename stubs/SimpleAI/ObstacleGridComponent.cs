@@ -20,7 +20,7 @@ public class ObstacleGridComponent : MonoBehaviour, IPathTerrain
 		m_blocked = new bool[GetNumNodes()];
 		foreach (FootprintComponent f in FindObjectsOfType(typeof(FootprintComponent)))
 		{
-			if (!f.gameObject.active || !f.enabled)
+			if (!f.enabled)
 			{
 				continue;
 			}

@@ -236,23 +236,15 @@ namespace UnityEngine
 			return !m.destroyed && m.enabled && m.gameObject.activeSelf && m.gameObject.InScene;
 		}
 
-		static List<MonoBehaviour> Running()
+		/// <summary>The scripts on active objects of the scene.</summary>
+		static MonoBehaviour[] Scripts()
 		{
-			List<MonoBehaviour> list = new List<MonoBehaviour>();
-			foreach (GameObject go in SceneObjects())
-			{
-				if (go.activeSelf)
-				{
-					foreach (Component c in go.components)
-					{
-						if (c is MonoBehaviour && c.started)
-						{
-							list.Add((MonoBehaviour)c);
-						}
-					}
-				}
-			}
-			return list;
+			return (MonoBehaviour[])Object.FindObjectsOfType(typeof(MonoBehaviour));
+		}
+
+		static MonoBehaviour[] Running()
+		{
+			return Array.FindAll(Scripts(), m => m.started);
 		}
 
 		static void StartPending()
@@ -261,20 +253,16 @@ namespace UnityEngine
 			while (any)
 			{
 				any = false;
-				foreach (GameObject go in SceneObjects())
+				foreach (MonoBehaviour m in Scripts())
 				{
-					foreach (Component c in go.components.ToArray())
+					if (m.awoken && !m.started && Alive(m))
 					{
-						MonoBehaviour m = c as MonoBehaviour;
-						if (m != null && m.awoken && !m.started && Alive(m))
+						m.started = true;
+						any = true;
+						object r = Call(m, "Start", null, true);
+						if (r is IEnumerator)
 						{
-							m.started = true;
-							any = true;
-							object r = Call(m, "Start", null, true);
-							if (r is IEnumerator)
-							{
-								m.StartCoroutine((IEnumerator)r);
-							}
+							m.StartCoroutine((IEnumerator)r);
 						}
 					}
 				}
@@ -306,11 +294,6 @@ namespace UnityEngine
 					Awaken(child.gameObject);
 				}
 			}
-		}
-
-		internal static void Awaken(GameObject go)
-		{
-			Awaken(go, true);
 		}
 
 		internal static void StopCoroutines(GameObject go)

@@ -66,21 +66,7 @@ namespace UnityEngine
 
 		static List<Collider> Live()
 		{
-			List<Collider> live = new List<Collider>();
-			foreach (GameObject go in Engine.SceneObjects())
-			{
-				if (go.activeSelf)
-				{
-					foreach (Component c in go.components)
-					{
-						if (c is Collider && ((Collider)c).enabled)
-						{
-							live.Add((Collider)c);
-						}
-					}
-				}
-			}
-			return live;
+			return new List<Collider>(Array.FindAll((Collider[])Object.FindObjectsOfType(typeof(Collider)), c => c.enabled));
 		}
 
 		static bool Has(List<Collider[]> pairs, Collider[] p)
