@@ -36,7 +36,6 @@ public static partial class Scenes
 		sc.UIGoldCooridate = Add<UI_GameCooridateChange>(Obj("UIGoldCooridate", uiCamera.transform.parent.gameObject, -0.3f, 0.7f, 0));
 		BattlePrefabs();
 
-		TouchControl touch = GameObject.Find("TouchControl").GetComponent<TouchControl>();
 		Map map = GuideMap(1);
 		Guide_SmallMap1 guide1 = Add<Guide_SmallMap1>(map.gameObject);
 		guide1.waitingTime = 1;

@@ -13,7 +13,7 @@ public static partial class Scenes
 		sc.UI_Go_BigMap = go;
 		UIMap map = Add<UIMap>(go);
 		UIMapDrag drag = Add<UIMapDrag>(go);
-		drag.touchController = GameObject.Find("TouchControl").GetComponent<TouchControl>();
+		drag.touchController = touch;
 		drag.foreCamera = uiCamera;
 		int[] ids = { 1, 2, 3, 4, 30 };
 		string[] names = { "新野", "博望", "长坂", "江陵", "成都" };
@@ -61,16 +61,7 @@ public static partial class Scenes
 
 		GameObject selectPos = Selection(ui);
 
-		GameObject hand = Obj("UI_Gesture", ui, 0, 0, 0.05f);
-		Look(hand);
-		CommonFuns.SetGameObjectAlpha(hand, 0);
-		UIGesture gesture = Add<UIGesture>(hand);
-		gesture.GO_TopPos = Obj("TopPos", hand, 0, 0.1f, 0);
-		gesture.GO_RightPos = Obj("RightPos", hand, 0.1f, 0, 0);
-		gesture.GO_WenZhi = Obj("WenZhi", gesture.GO_TopPos);
-		gesture.Text_Top = Text(gesture.GO_WenZhi, "Top");
-		gesture.Text_Middle = Text(gesture.GO_WenZhi, "Middle");
-		gesture.Text_Bottom = Text(gesture.GO_WenZhi, "Bottom");
+		UIGesture gesture = Gesture(ui, "UI_Gesture");
 		sc.UI_Gesture = gesture;
 
 		Guide_GuangKai guide = Add<Guide_GuangKai>(Obj("Guide_GuangKai", ui));
@@ -157,19 +148,9 @@ public static partial class Scenes
 		forms.WuJiangList = menu.WuJiangList = ScrollList(reserve, 0.12f);
 		Button(go, "CloseBigMapWuJiangXuanZhe");
 
-		UIShopItemDetail d = Add<UIShopItemDetail>(detail);
-		d.IconMainPosSize = Obj("IconMain", detail, 0, 0.1f, 0);
-		d.IconRightPosSize = Obj("IconRight", detail, 0.1f, 0.1f, 0);
-		d.Title = Text(detail, "Title");
-		UIListAutoMove auto = Add<UIListAutoMove>(Obj("WenZhi", detail));
-		auto.speed = 0.1f;
-		auto.loopInterval = 2;
-		d.WenZhiList = auto.GetComponent<UIScrollList>();
-		d.WenZhiList.itemSpacing = 0.04f;
-		d.WenZhiList.viewLength = 0.4f;
-		forms.WuJiangDetailList = d.WenZhiList;
-		// Its lines are the shop's (sc.UI_Go_ShopDetailItemWenZhi).
-		menu.WuJiangDetail = d;
+		// The shop's detail panel; its lines are the shop's too (sc.UI_Go_ShopDetailItemWenZhi).
+		menu.WuJiangDetail = Detail(detail);
+		forms.WuJiangDetailList = menu.WuJiangDetail.WenZhiList;
 
 		GameObject row = Prefab("BigMapWuJiangRow");
 		Add<UIListItemContainer>(row);

@@ -42,7 +42,7 @@ public static partial class Scenes
 		Add<UIYuanBinTip>(warning).showTime = 2;
 		Text(warning, "Text", "敌军援兵将至");
 
-		sc.UI_Gesture_Game = Gesture(ui);
+		sc.UI_Gesture_Game = Gesture(ui, "UI_Gesture_Game");
 		// The first tutorial map, built before the screens, points with this hand too.
 		sc.GuideMap1.GetComponent<Guide_SmallMap1>().uigesture = sc.UI_Gesture_Game;
 	}
@@ -147,10 +147,10 @@ public static partial class Scenes
 		return go;
 	}
 
-	/// <summary>A pointing hand with three lines of text; it waits above the screen until a hint moves it.</summary>
-	static UIGesture Gesture(GameObject ui)
+	/// <summary>A pointing hand (of the big map's guide, of the battle's hints) with three lines of text; it waits above the screen until a hint moves it.</summary>
+	static UIGesture Gesture(GameObject ui, string name)
 	{
-		GameObject go = Obj("UI_Gesture_Game", ui, 0, 2, 0.1f);
+		GameObject go = Obj(name, ui, 0, 2, 0.1f);
 		go.transform.localScale = new Vector3(0.1f, 0.1f, 1);
 		Look(go);
 		UIGesture g = Add<UIGesture>(go);

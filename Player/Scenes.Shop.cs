@@ -131,7 +131,7 @@ public static partial class Scenes
 		return g;
 	}
 
-	/// <summary>The detail panel: title, icon place and the auto-scrolling list of text lines.</summary>
+	/// <summary>The detail panel of the shop and of the generals' selection: title, icon places and the auto-scrolling list of text lines.</summary>
 	static UIShopItemDetail Detail(GameObject go)
 	{
 		UIShopItemDetail d = Add<UIShopItemDetail>(go);

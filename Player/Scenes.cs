@@ -13,6 +13,7 @@ public static partial class Scenes
 	static Camera uiCamera;
 	static Camera gameCamera;
 	static btnClicks clicks;
+	static TouchControl touch;
 	static NumberSetting numbers;
 	static tk2dSpriteCollectionData collection;
 	static tk2dSpriteAnimation library;
@@ -79,7 +80,7 @@ public static partial class Scenes
 		sc.GameCamera = gameCamera;
 		clicks = Add<btnClicks>(Obj("btnClicks", null));
 		Add<AndroidPlugins>(Obj("AndroidPlugins", null));
-		Add<TouchControl>(Obj("TouchControl", null));
+		touch = Add<TouchControl>(Obj("TouchControl", null));
 		Music();
 		Generals();
 		Fogs(ui);
