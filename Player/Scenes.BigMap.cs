@@ -32,23 +32,29 @@ public static partial class Scenes
 		first.InitIsLock = false;
 		sc.UICastle_KaiTongGuanKa = map.UIMapCastles[4];
 
-		// The frame around the map, with the buttons that stay on the screen; hidden until the map opens.
+		// The frame around the map, with the buttons that stay on the screen; beside it the guided steps'
+		// buttons, which OAControl shows by step. All hidden until the map opens.
 		GameObject border = Obj("UI_Go_BigMapBorder", ui, 0, 0, 0.4f);
 		sc.UI_Go_BigMapBorder = border;
-		OAControl oa = Add<OAControl>(Obj("OAControl", ui));
+		GameObject steps = Obj("OAControl", ui, 0, 0, 0.4f);
+		OAControl oa = Add<OAControl>(steps);
 		sc.oaControl = oa;
 		oa.GO_Border = border;
 		oa.GO_BigMap = go;
-		oa.GO_StoreButton = Button(border, "OpenStore").gameObject;
+		oa.GO_StoreButton = Button(steps, "OpenStore").gameObject;
 		oa.GO_StoreButton.transform.localPosition = new Vector3(0.4f, 0.68f, 0);
 		Button(border, "OpenBigMapWuJiangXuanZhe").transform.localPosition = new Vector3(0.4f, 0.55f, 0);
-		oa.GO_PreviousButton = Button(border, "OAControl_GoPrevious").gameObject;
+		oa.GO_PreviousButton = Button(steps, "OAControl_GoPrevious").gameObject;
 		oa.GO_PreviousButton.transform.localPosition = new Vector3(-0.35f, -0.65f, 0);
-		UIButton next = Breathing(border, "OAControl_GoNext", 0.35f);
+		UIButton next = Breathing(steps, "OAControl_GoNext", 0.35f);
 		oa.GO_NextButton = next.gameObject;
-		UIButton start = Breathing(border, "OAControl_StartGame", 0);
+		UIButton start = Breathing(steps, "OAControl_StartGame", 0);
 		oa.GO_StartGameButton = start.gameObject;
 		border.SetActiveRecursively(false);
+		foreach (GameObject b in new GameObject[] { oa.GO_StoreButton, oa.GO_PreviousButton, oa.GO_NextButton, oa.GO_StartGameButton })
+		{
+			b.SetActiveRecursively(false);
+		}
 
 		GameObject info = Obj("UI_Go_BigMapGuangKaDetail", ui, 0, 0, 0.3f);
 		sc.UI_Go_BigMapGuangKaDetail = info;

@@ -775,6 +775,7 @@ public class SystemControl : MonoBehaviour
 		//打开大地图
 		ShowUIGo(UI_Go_BigMap);
 		ShowUIGo(UI_Go_BigMapBorder);
+		oaControl.Init();
 		
 		//把游戏UI隐藏掉 在UpdateControl中判断Game时进行显示
 		HideUIGo(UI_GO_GameUI);

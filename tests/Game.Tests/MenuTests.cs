@@ -22,8 +22,9 @@ public class MenuTests
 		Assert.False(sc.UI_Go_QueryExit.active);
 		Assert.Empty(Engine.Errors);
 
-		// Home and the back key in a battle, entered straight from the big map.
-		PlayerSession.Do("press LoadBigMap", "press OAControl_StartGame", "touch 160 240");
+		// Home and the back key in a battle, entered by the big map's steps.
+		PlayerSession.Do("press LoadBigMap", "tap Castle1", "press OAControl_GoNext", "press OAControl_GoNext",
+			"touch 80 80", "touch 240 80", "press OAControl_StartGame", "touch 160 240");
 		Assert.Equal("Background_Game", Music().clip.name);
 		PlayerSession.Do("key Home");
 		Assert.Equal(GameState.Pause, sc.CurrentState);

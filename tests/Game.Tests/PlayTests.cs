@@ -23,6 +23,15 @@ public class PlayTests
 		Assert.Equal(GameState.Game_Sucess, sc.CurrentState);
 		Assert.True(sc.UI_Go_GameSucess.active);
 		Assert.False(UIMap.Instance.GetCastle(2).InitIsLock);
+
+		// Each visit of the big map starts the guided steps again.
+		PlayerSession.Do("press LoadBigMap", "tap Castle2", "press OAControl_GoNext");
+		Assert.Equal(GameState.BigMapWujiangXuanZhe, sc.CurrentState);
+		PlayerSession.Do("press OAControl_GoNext");
+		Assert.Equal(GameState.Game_WuJiangSetting, sc.CurrentState);
+		Assert.Equal(2, Map.Instance.ID);
+		PlayerSession.Do("press OAControl_StartGame");
+		Assert.Equal(GameState.GameStartTip, sc.CurrentState);
 		Assert.Empty(Engine.Errors);
 	}
 }
