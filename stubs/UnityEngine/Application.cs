@@ -16,7 +16,7 @@ namespace UnityEngine
 			{
 				if (persistentPath == null)
 				{
-					persistentPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Game");
+					persistentPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Game");
 				}
 				Directory.CreateDirectory(persistentPath);
 				return persistentPath;
