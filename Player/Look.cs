@@ -1,5 +1,6 @@
 // `look`: what the player would see, as text: the game's state, the screens shown with their texts and
-// numbers, the buttons to press, and on the battlefield the castles with their owners, troops and screen points.
+// numbers, the buttons to press, what plays, and on the battlefield the castles with their owners, troops and
+// screen points.
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
@@ -43,6 +44,18 @@ public static class Look
 		if (buttons.Count > 0)
 		{
 			s.AppendLine("buttons: " + string.Join(", ", buttons));
+		}
+		List<string> sounds = new List<string>();
+		foreach (AudioSource a in (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource)))
+		{
+			if (a.isPlaying)
+			{
+				sounds.Add(a.clip.name + (a.loop ? " (loop)" : ""));
+			}
+		}
+		if (sounds.Count > 0)
+		{
+			s.AppendLine("playing: " + string.Join(", ", sounds));
 		}
 		if (Map.Instance != null && Map.Instance.gameObject.active && Map.Instance.Castles != null)
 		{
