@@ -183,7 +183,7 @@ public class AI : MonoBehaviour {
             {
                 for (int i = 0; i < map.Castles.Count; ++i)
                 {
-                    if (map.Castles[i].Config == castle.Config)
+                    if (map.Castles[i].Config == castle.Config && map.Castles[i] != castle)
                     {
                         Castle ct = map.Castles[i];
                         if (mybest == null)
@@ -207,7 +207,7 @@ public class AI : MonoBehaviour {
             if (mybest != null)
             {
                 // Sends half the troop difference, e.g. 30 and 10 sends 10, evening the two
-                // castles; the weakest own castle may be this one, giving 0.
+                // castles.
                 castle.ChuBing((castle.CurrentBingLiCount - mybest.CurrentBingLiCount) / 2, mybest);
             }
             else

@@ -33,6 +33,7 @@ public class Castle : MonoBehaviour {
 
     public bool IsSelected;
     private float TimeSpan;
+    private float fireDamage;
 
     public BingTypeControl bingtypeCtrl;
     public tk2dSprite Sprite;
@@ -574,9 +575,10 @@ public class Castle : MonoBehaviour {
         }
         if (attachedEffect == AttachedEffect.Fire)
         {
-            // Fire damage is per second and truncated each frame, so a small damage times a short
-            // frame may round to zero loss.
-            CurrentBingLiCount = (int)(CurrentBingLiCount - AttachedEffectDamage * Time.deltaTime);
+            // Fire damage is per second; the part of a troop a frame leaves carries to the next.
+            fireDamage += AttachedEffectDamage * Time.deltaTime;
+            CurrentBingLiCount -= (int)fireDamage;
+            fireDamage -= (int)fireDamage;
         }
         if (CurrentBingLiCount < 0)
         {

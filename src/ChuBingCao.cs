@@ -34,8 +34,8 @@ public class ChuBingCao : MonoBehaviour
         if (CurrentChuBingCao != null && CurrentChuBingCao != this)
         {
             CurrentChuBingCao.UnSelect();
-            Reset();
         }
+        Reset();
     }
 
     public void UnSelect()

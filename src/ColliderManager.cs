@@ -222,6 +222,8 @@ public class ColliderManager : MonoBehaviour
 			
 		int s1=(int)(fz1.XiaoBingCount*p1);
 		int s2=(int)(castle.CurrentBingLiCount*p2);
+		// The owner before the fight; a castle taken changes hands below.
+		ShiLiConfig castleConfig=castle.Config;
 		fz1.XiaoBingCount=(int)((s1-s2)/p1);
 		if(fz1.XiaoBingCount<0)
 		{
@@ -251,7 +253,7 @@ public class ColliderManager : MonoBehaviour
 				{
 					MusicManager.Instance.PlayYingXiao_ZhanLinQitaCastle();
 				}
-				else if(castle.Config==SystemControl.Instance.CurrentPlayerShiLi)
+				else if(castleConfig==SystemControl.Instance.CurrentPlayerShiLi)
 				{
 					MusicManager.Instance.PlayYingXiao_CastleBeiZhanLin();
 				}
@@ -301,12 +303,12 @@ public class ColliderManager : MonoBehaviour
 		}
 		
 		//计算玩家兵力与AI兵力死亡数量，用于获得星数计算
-		if(castle.Config==SystemControl.Instance.CurrentPlayerShiLi)
+		if(castleConfig==SystemControl.Instance.CurrentPlayerShiLi)
 		{
 			if(castle.CurrentBingLiCount==0)
 			{
-				PlayerBingLiDieCount=(int)(PlayerBingLiDieCount+castle.CurrentBingLiCount/p2);
-				AIBingLiDieCount=(int)(AIBingLiDieCount+castle.CurrentBingLiCount/p1);
+				PlayerBingLiDieCount=(int)(PlayerBingLiDieCount+s2/p2);
+				AIBingLiDieCount=(int)(AIBingLiDieCount+s2/p1);
 			}
 			else
 			{
@@ -323,8 +325,8 @@ public class ColliderManager : MonoBehaviour
 			}
 			else
 			{
-				AIBingLiDieCount=(int)(AIBingLiDieCount+castle.CurrentBingLiCount/p2);
-				PlayerBingLiDieCount=(int)(PlayerBingLiDieCount+castle.CurrentBingLiCount/p1);
+				AIBingLiDieCount=(int)(AIBingLiDieCount+s2/p2);
+				PlayerBingLiDieCount=(int)(PlayerBingLiDieCount+s2/p1);
 			}
 		}
 		

@@ -38,10 +38,10 @@ public class FlagControl : MonoBehaviour {
 		if(anim==null)
 		{
 			anim = GetComponent<tk2dAnimatedSprite> ();
-			// Removing before adding keeps the handler from being registered twice.
-			anim.animationEventDelegate-= animationEventDelegate;
-			anim.animationEventDelegate+= animationEventDelegate;
 		}
+		// Removing before adding keeps the handler from being registered twice.
+		anim.animationEventDelegate-= animationEventDelegate;
+		anim.animationEventDelegate+= animationEventDelegate;
 	}
 
 	/// <summary>

@@ -102,8 +102,8 @@ public class Guide_SmallMap1 : MonoBehaviour
                 if (currentTime <= 0)
                 {
                     isStart = true;
-                    systemControl.SetGameStatus(GameState.Game);
-                    SetState(SmallMap1State.TipHuaPing1);
+                    systemControl.SetGameStatus(GameState.GuideSmallMap);
+                    SetState(SmallMap1State.TipTouchAnyWhere);
                 }
             }
         }

@@ -124,6 +124,9 @@ public class PlayerGestureControl : MonoBehaviour {
 			if(Input.GetMouseButtonDown(0))
 			{
 				TouchDown(Input.mousePosition);
+				// A press released within the same frame is a release too.
+				if(Input.GetMouseButtonUp(0))
+					TouchUp(Input.mousePosition);
 			}
 			else if(Input.GetMouseButtonUp(0))
 			{
@@ -402,6 +405,11 @@ public class PlayerGestureControl : MonoBehaviour {
 			if(CurrentTouchMoveCastle!=Castle_ArrowFrom)
 			{
 				CurrentTouchMoveCastle.UnSelect();
+			}
+			// A target taken by hovering goes with its highlight and arrow.
+			if(CurrentTouchMoveCastle==Castle_ArrowAim)
+			{
+				Castle_ArrowAim = null;
 			}
 			CurrentTouchMoveCastle = null;
 			ClearArrows();

@@ -873,10 +873,8 @@ public class SystemControl : MonoBehaviour
 			{
 				SetStausToSucess();
 			}
+			AndroidPlugins.Instance.logEventData("GuangKa", "Sucess_"+mapIns.ID.ToString("00"));
 		}
-		
-		// This line dereferences mapIns even when both map and CurrentMap were null.
-		AndroidPlugins.Instance.logEventData("GuangKa", "Sucess_"+mapIns.ID.ToString("00"));
 	}
 	
 	/// <summary>

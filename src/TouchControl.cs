@@ -75,7 +75,10 @@ public class TouchControl : MonoBehaviour
             if (Input.GetMouseButtonDown(0))
             {
                 touchDown(Input.mousePosition);
-                mousePressed = true;
+                // A press released within the same frame is a release too.
+                mousePressed = !Input.GetMouseButtonUp(0);
+                if (!mousePressed)
+                    touchUp(Input.mousePosition);
             }
             else if (Input.GetMouseButtonUp(0))
             {

@@ -60,6 +60,9 @@ public class BattleTests
 			Assert.False(grid.IsNodeBlocked(grid.GetPathNodeIndex(fz.transform.position)));
 			return aim.Config == from.Config;
 		}, 10));
+		// Both sides' losses count toward the star: the castle's 200, and what they cost the spearmen who beat archers.
+		Assert.Equal(1 + 200, ColliderManager.Instance.AIBingLiDieCount);
+		Assert.Equal(1 + 133, ColliderManager.Instance.PlayerBingLiDieCount);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -80,6 +83,31 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void ADragBackOntoItsOriginSendsNothingAndAClickOnEachCastleSends()
+	{
+		Enter(4);
+		// A finger from castle 1 onto castle 3, then back onto castle 1 and up.
+		float[] ys = { 80, 304, 80, 80 };
+		for (int i = 0; i < 4; i++)
+		{
+			Input.SetTouch(new Vector2(80, ys[i]), i == 0 ? TouchPhase.Began : i == 3 ? TouchPhase.Ended : TouchPhase.Moved);
+			Engine.Step(Program.Step);
+		}
+		PlayerSession.Do("wait 1");
+		Assert.Empty(FangZheng.ValidFangZhengs_Player);
+
+		// Mouse clicks, each pressed and released within one frame.
+		foreach (float y in new float[] { 80, 304 })
+		{
+			Input.SetMouse(new Vector3(80, y, 0), true);
+			Input.SetMouse(new Vector3(80, y, 0), false);
+			PlayerSession.Do("wait 0.5");
+		}
+		Assert.Single(FangZheng.ValidFangZhengs_Player);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void TheAIAttacksAndReinforcementsComeWhenTheTimeRunsOut()
 	{
 		Map map = Enter(3);
@@ -87,6 +115,9 @@ public class BattleTests
 		Assert.True(RunUntil(() => FangZheng.ValidFangZhengs_AI.Exists(f => f.Castle_Aim.Config == sc.CurrentPlayerShiLi), 12));
 
 		Assert.True(RunUntil(() => map.CurrentTime < 4, 30));
+		// The player's losses: 700 where an attack was held off, the 900 of the castle the AI took.
+		Assert.NotEqual(sc.CurrentPlayerShiLi, map.Castles[1].Config);
+		Assert.Equal(1 + 700 + 900, ColliderManager.Instance.PlayerBingLiDieCount);
 		Assert.True(sc.UI_Go_YuanBinTip.active);
 		AIYuanBing yb = map.AIYuanBings[0];
 		Assert.True(RunUntil(() => map.IsAIYB, 5));
@@ -174,11 +205,16 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void TheFirstTutorialShowsTheSwipeUntilTroopsAreSentTwice()
+	public void TheFirstTutorialShowsItsNotesATapEachThenTheSwipeUntilTroopsAreSentTwice()
 	{
 		Map map = EnterTutorial(1);
-		UIGesture hand = SystemControl.Instance.UI_Gesture_Game;
+		SystemControl sc = SystemControl.Instance;
+		UIGesture hand = sc.UI_Gesture_Game;
 		PlayerSession.Do("wait 1");
+		Assert.Equal(GameState.GuideSmallMap, sc.CurrentState);
+		Assert.Equal("新手引导", sc.UI_Go_GuideInfo.GetComponent<Guide_TipInfo>().go_title.Text);
+		PlayerSession.Do("touch 160 240", "touch 160 240", "touch 160 240", "touch 160 240");
+		Assert.Equal(GameState.Game, sc.CurrentState);
 		Assert.True(hand.gameObject.active);
 		Assert.Equal("完成一次出兵", hand.Text_Bottom.Text);
 
@@ -202,7 +238,10 @@ public class BattleTests
 		// The empty castle is lifted over the fog.
 		Assert.True(map.Castles[1].transform.position.y > sc.Game_Go_Fog.transform.position.y);
 
-		PlayerSession.Do("touch 160 240");
+		// A mouse click pressed and released within one frame is a tap too.
+		Input.SetMouse(new Vector3(160, 240, 0), true);
+		Input.SetMouse(new Vector3(160, 240, 0), false);
+		PlayerSession.Do("wait 0.5");
 		Assert.Equal("兵种相克", info.go_title.Text);
 		Assert.Equal(0, map.Castles[1].transform.position.y);
 		PlayerSession.Do("touch 160 240");

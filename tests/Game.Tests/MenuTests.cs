@@ -24,7 +24,8 @@ public class MenuTests
 
 		// Home and the back key in a battle, entered by the big map's steps.
 		PlayerSession.Do("press LoadBigMap", "tap Castle1", "press OAControl_GoNext", "press OAControl_GoNext",
-			"touch 80 80", "touch 240 80", "press OAControl_StartGame", "touch 160 240");
+			"touch 80 80", "touch 240 80", "press OAControl_StartGame", "touch 160 240",
+			"wait 1", "touch 160 240", "touch 160 240", "touch 160 240", "touch 160 240");
 		Assert.Equal("Background_Game", Music().clip.name);
 		PlayerSession.Do("key Home");
 		Assert.Equal(GameState.Pause, sc.CurrentState);

@@ -10,7 +10,9 @@ public class PlayTests
 		PlayerSession.Start();
 		UnityEngine.Random.InitState(1);
 		PlayerSession.Do("wait 6", "press LoadBigMap", "tap Castle1", "press OAControl_GoNext", "press OAControl_GoNext",
-			"touch 80 80", "touch 240 80", "press OAControl_StartGame", "touch 160 240", "wait 1.5");
+			"touch 80 80", "touch 240 80", "press OAControl_StartGame", "touch 160 240", "wait 1.5",
+			// The tutorial's four notes, a tap each.
+			"touch 160 240", "touch 160 240", "touch 160 240", "touch 160 240");
 		SystemControl sc = SystemControl.Instance;
 		Assert.Equal(GameState.Game, sc.CurrentState);
 		Castle neutral = Map.Instance.Castles[2];

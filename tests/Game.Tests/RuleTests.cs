@@ -23,6 +23,7 @@ public class RuleTests
 	[Fact]
 	public void AGeneralsFreezeChanceFreezesTheCastleAttacked()
 	{
+		UnityEngine.Random.InitState(0);
 		ScreenTests.Battle(30);
 		Castle own = Map.Instance.Castles[0];
 		Castle enemy = Map.Instance.Castles[2];
@@ -41,6 +42,27 @@ public class RuleTests
 		}
 
 		Assert.Equal(AttachedEffect.Ice, enemy.attachedEffect);
+	}
+
+	[Fact]
+	public void AGeneralsFireBurnsItsDamagePerSecondWhateverTheFrameRate()
+	{
+		UnityEngine.Random.InitState(0);
+		ScreenTests.Battle(30);
+		Castle neutral = Map.Instance.Castles[1];
+		neutral.CurrentBingLiCount = 3000;
+		WuJiang wj = Map.Instance.Castles[0].wuJiang;
+		wj.CastleFire_Active = true;
+		wj.CastleFire_Probability = 1;
+		PlayerSession.Do("drag 160 80 80 240");
+		for (int i = 0; i < 600 && neutral.attachedEffect != AttachedEffect.Fire; i++)
+		{
+			Engine.Step(Program.Step);
+		}
+		int troops = neutral.CurrentBingLiCount;
+		PlayerSession.Do("wait 1");
+
+		Assert.InRange(troops - neutral.CurrentBingLiCount, 99, 100);
 	}
 
 	[Fact]
