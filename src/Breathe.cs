@@ -42,7 +42,7 @@ public class Breathe : MonoBehaviour {
                 currentMultiple += currentSpeed * Time.deltaTime;
                 if (currentMultiple > changeSpeedMaxMul)
                 {
-                    currentSpeed += multipleSpeedAdd * Time.deltaTime;
+                    currentSpeed -= multipleSpeedAdd * Time.deltaTime;
                     if (currentSpeed <= 0 || currentMultiple > MaxMultiple)
                     {
                         currentSpeed = -Mathf.Abs(normalSpeed);
@@ -57,7 +57,7 @@ public class Breathe : MonoBehaviour {
                 currentMultiple += currentSpeed * Time.deltaTime;
                 if (currentMultiple < changeSpeedMinMul)
                 {
-                    currentSpeed += multipleSpeedAdd * Time.deltaTime * multipleFlag;
+                    currentSpeed -= multipleSpeedAdd * Time.deltaTime * multipleFlag;
                     if (currentSpeed >= 0 || currentMultiple < MinMultiple)
                     {
                         currentSpeed = normalSpeed;

@@ -69,7 +69,7 @@ public class EndManager : MonoBehaviour
         else
         {
             spanTime = time_logoEnd;
-
+            finish = true;
         }
     }
 

@@ -185,6 +185,10 @@ public class GameSucessTongJi : MonoBehaviour
     /// </summary>
     public void InitUnlockItems(List<UIMapCastle> uicastles, List<WuJiang> wujiang)
     {
+        for (int i = 0; i < tmp.Count; i++)
+        {
+            Destroy(tmp[i]);
+        }
         tmp.Clear();
 
         UnlockList.ClearList(true);
@@ -223,8 +227,7 @@ public class GameSucessTongJi : MonoBehaviour
                 unlockItem.gameObject.transform.localScale = new Vector3(1, 1, 1);
                 unlockItem.gameObject.transform.localPosition = Vector3.zero;
 
-                // Only the last created item is kept here, and only it is destroyed on the next
-                // call.
+                // The last created item; tmp keeps them all, and the next call destroys them.
                 preUnlockItem = unlockItem.gameObject;
             }
         }

@@ -52,14 +52,14 @@ public class UIBigMapMenu : MonoBehaviour
         CreateChuZhengWuJiangs();
 
         // Shows the first battle general's detail; if that slot is empty it falls back to the
-        // first reserve slot, which needs at least one row with a general in it.
+        // first reserve slot, and shows none when that is empty too.
         if (this.ListChuZhengs.Count > 0)
         {
             if (this.ListChuZhengs[0].wuJiang != null)
             {
                 this.SetWuJiangDetail(ListChuZhengs[0].wuJiang.ID);
             }
-            else
+            else if (ListRows.Count > 0 && ListRows[0].GetFirstWuJiang().wuJiang != null)
             {
                 this.SetWuJiangDetail(ListRows[0].GetFirstWuJiang().wuJiang.ID);
             }

@@ -85,9 +85,9 @@ public class UIBigMapWuJiangRow : MonoBehaviour
 
     public bool Exist(WuJiang wj)
     {
-        return this.WuJiang1.wuJiang.ID == wj.ID
-            || this.WuJiang2.wuJiang.ID == wj.ID
-            || this.WuJiang3.wuJiang.ID == wj.ID;
+        return (this.WuJiang1.wuJiang != null && this.WuJiang1.wuJiang.ID == wj.ID)
+            || (this.WuJiang2.wuJiang != null && this.WuJiang2.wuJiang.ID == wj.ID)
+            || (this.WuJiang3.wuJiang != null && this.WuJiang3.wuJiang.ID == wj.ID);
     }
 
     /// <summary>

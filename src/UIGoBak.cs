@@ -335,6 +335,7 @@ public class UIGoBak : MonoBehaviour
             case UIGoOccuerType.Aplha:
 
                 CommonFuns.SetGameObjectAlpha(gameObject, 0);
+                currentAlpha = 0;
                 alphaSpeed = 1.0f / SpanTime;
                 break;
 
@@ -363,6 +364,7 @@ public class UIGoBak : MonoBehaviour
     /// </summary>
     public void End()
     {
+        start = false;
         if (OccurType == UIGoOccuerType.Aplha)
         {
             CommonFuns.SetGameObjectAlpha(gameObject, 1);

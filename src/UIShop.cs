@@ -238,7 +238,7 @@ public class UIShop : MonoBehaviour {
         return shopWujiangItem;
     }
     private GameObject previousGo;
-    private ShopItemType previousShopItemtype = ShopItemType.JingBi;
+    private ShopItemType? previousShopItemtype;
     /// <summary>
     /// Publishes the selected entry to the detail panel. Repeating the same type and object is
     /// ignored, so the panel is not rebuilt and no new icon copy is made.

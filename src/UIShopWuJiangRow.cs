@@ -78,12 +78,11 @@ public class UIShopWuJiangRow : MonoBehaviour {
         return this.WuJiang1;
     }
     /// <summary>
-    /// Exist reads all three slots without null checks, so a partly filled row throws; GetWuJiang
-    /// checks each slot.
+    /// Exist and GetWuJiang skip the empty slots of a partly filled row.
     /// </summary>
     public bool Exist(WuJiang wj)
     {
-        return WuJiang1.wuJiang.ID == wj.ID || WuJiang2.wuJiang.ID == wj.ID || WuJiang3.wuJiang.ID == wj.ID;
+        return (WuJiang1 != null && WuJiang1.wuJiang.ID == wj.ID) || (WuJiang2 != null && WuJiang2.wuJiang.ID == wj.ID) || (WuJiang3 != null && WuJiang3.wuJiang.ID == wj.ID);
     }
     public WuJiang GetWuJiang(int id)
     {

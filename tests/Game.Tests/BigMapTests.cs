@@ -46,6 +46,24 @@ public class BigMapTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Fact]
+	public void TheGuidesNextButtonBreathesSlowingToTurnBeforeItsEnds()
+	{
+		PlayerSession.Start();
+		PlayerSession.Do("wait 6", "press LoadBigMap", "tap Castle1");
+		Transform next = SystemControl.Instance.oaControl.GO_NextButton.transform;
+		float min = 1, max = 1;
+		for (int i = 0; i < 120; i++)
+		{
+			PlayerSession.Do("wait 0.04");
+			min = Mathf.Min(min, next.localScale.x);
+			max = Mathf.Max(max, next.localScale.x);
+		}
+		// Set to 0.9 to 1.1 times its size, it slows in the last fifth toward either end and turns when it stops.
+		Assert.InRange(max, 1.04f, 1.08f);
+		Assert.InRange(min, 0.92f, 0.96f);
+	}
+
 	static int[] Sortie()
 	{
 		return WuJiangManager.Instance.GetCurrentChuZhengWuJiang().Select(w => w.ID).ToArray();

@@ -123,6 +123,29 @@ public class ScreenTests
 	}
 
 	[Fact]
+	public void TheEndingEndsByItselfAndItsLastPieceFadesInAgainWhenTheLastLevelIsWonAgain()
+	{
+		SystemControl sc = Battle(30);
+		GiveAll(sc.CurrentPlayerShiLi);
+		PlayerSession.Do("wait 16");
+		Assert.Equal(GameState.Game_Sucess, sc.CurrentState);
+		Assert.False(sc.UI_GO_JuBen_End.active);
+
+		PlayerSession.Do("press LoadBigMap");
+		sc.OpenMapDirectByID(30);
+		PlayerSession.Do("touch 10 10");
+		GiveAll(sc.CurrentPlayerShiLi);
+		PlayerSession.Do("wait 3");
+		GameObject last = sc.UI_GO_JuBen_End.GetComponent<EndManager>().Gos[2].gameObject;
+		for (int i = 0; i < 300 && last.renderer.material.GetColor("_TintColor").a == 0; i++)
+		{
+			PlayerSession.Do("wait 0.04");
+		}
+		Assert.InRange(last.renderer.material.GetColor("_TintColor").a, 0.01f, 0.5f);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void PauseStopsTheClockAndTheTroopsResumeGoesOnAndTheBigMapEndsTheBattle()
 	{
 		SystemControl sc = Battle(1);

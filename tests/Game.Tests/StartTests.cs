@@ -16,4 +16,21 @@ public class StartTests
 		Assert.True(music.isPlaying);
 		Assert.Equal("Background_Cover", music.clip.name);
 	}
+
+	[Fact]
+	public void ATapWhileTheFirstLogoFadesInShowsTheLogosSixSecondsBeforeTheyFadeOut()
+	{
+		PlayerSession.Start();
+		GameObject logo = null;
+		for (int i = 0; i < 300 && (logo == null || logo.renderer.material.GetColor("_TintColor").a == 0); i++)
+		{
+			PlayerSession.Do("wait 0.04");
+			logo = GameObject.Find("Logo1");
+		}
+		PlayerSession.Do("touch 10 10", "wait 4");
+		Assert.NotNull(GameObject.Find("LogoingManager"));
+		PlayerSession.Do("wait 4");
+		Assert.Null(GameObject.Find("LogoingManager"));
+		Assert.Empty(Engine.Errors);
+	}
 }
