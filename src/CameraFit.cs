@@ -18,9 +18,9 @@ public class CameraFit : MonoBehaviour {
 	
 		float diff = Screen.height - realscale * AimHeight;
 		
-		// Grows the orthographic size by the spare height fraction so width stays fixed and taller
-		// screens show more vertically.
-		float aimorthsize = camera.orthographicSize * (1 + diff/ Screen.height);
+		// Grows the orthographic size by the spare height over the scaled design height so width
+		// stays fixed and taller screens show more vertically.
+		float aimorthsize = camera.orthographicSize * (1 + diff/ (realscale * AimHeight));
 		
 		camera.orthographicSize = aimorthsize;
 	}

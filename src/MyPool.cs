@@ -52,6 +52,7 @@ public class MyPool
 		for(int i=0;i<count;++i)
 		{
 			GameObject go  = (GameObject)Object.Instantiate(goprefab);
+			go.transform.parent = GetParent().transform;
 			go.AddComponent("PoolType");
 			PoolType t = go.GetComponent<PoolType>();
 			t.Type = type;
@@ -97,7 +98,10 @@ public class MyPool
 	
 	public GameObject GetGameObjectInactive(string type,GameObject goprefab,Vector3 pos,Vector3 rotation)
 	{
-		return GetGameObjectBase(type,goprefab,false);
+		GameObject go = GetGameObjectBase(type,goprefab,false);
+		go.transform.position = pos;
+		go.transform.eulerAngles = rotation;
+		return go;
 	}
 	
 	/// <summary>
@@ -137,6 +141,10 @@ public class MyPool
 				go.SetActiveRecursively(true);
 		    }
 		}
+		else if(go.active)
+		{
+			go.SetActiveRecursively(false);
+		}
 		 
 		 return go;
 		 
@@ -168,6 +176,11 @@ public class MyPool
 		{
 			
 			ArrayList objLists = (ArrayList)Container[t.Type];
+			if(objLists == null)
+			{
+				objLists = new ArrayList();
+				Container[t.Type] = objLists;
+			}
 			gameobject.SetActiveRecursively(false);
 		  try{
 			gameobject.transform.position = HideLocation;

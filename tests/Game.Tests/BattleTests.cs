@@ -230,4 +230,15 @@ public class BattleTests
 		Assert.True(a.active);
 		Assert.Empty(Engine.Errors);
 	}
+
+	[Fact]
+	public void ThePoolHandsOutAnInactiveCopyWhereAsked()
+	{
+		PlayerSession.Start();
+		PlayerSession.Do("wait 6");
+		GameObject c = MyPool.GetInstance().GetGameObjectInactive(SystemControl.ConstEffect, SystemControl.Instance.Prefab_Effect, new Vector3(1, 2, 3), new Vector3(0, 90, 0));
+		Assert.False(c.active);
+		Assert.Equal(new Vector3(1, 2, 3), c.transform.position);
+		Assert.Equal(90, c.transform.eulerAngles.y, 3);
+	}
 }

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The battle's screens through the Player: the items (job 11), the end of a battle (12), pause (13).</summary>
+/// <summary>The battle's screens through the Player: the items (job 11), the end of a battle (12), pause (13); the screen fit (18).</summary>
 public class ScreenTests
 {
 	/// <summary>A new game on the big map: level id entered as the result screen's tiles enter it, started with a touch.</summary>
@@ -82,6 +82,19 @@ public class ScreenTests
 		PlayerSession.Do("wait 6");
 		Assert.False(CommonDataMgr.GetInstance().GetUIMapCastleInfo(2).InitIsLock);
 		Assert.Equal(3, CommonDataMgr.GetInstance().GetUIMapCastleInfo(1).Stars);
+	}
+
+	[Fact]
+	public void TheScreenFitShowsTheDesignWidthOnATallerScreen()
+	{
+		PlayerSession.Start();
+		Screen.width = 360;
+		Screen.height = 640;
+		Camera camera = new GameObject("UICamera").AddComponent<Camera>();
+		camera.orthographicSize = 0.75f;
+		camera.gameObject.AddComponent<CameraFit>();
+		// As 320 x 480 shows the UI camera: 0.5 either side of the middle.
+		Assert.Equal(0.5f, camera.orthographicSize * camera.aspect, 3);
 	}
 
 	static string Digits(NumberShow n)
