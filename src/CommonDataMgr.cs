@@ -30,8 +30,11 @@ public class CommonDataMgr
 				//读取
 				if (File.Exists (fileSavePath)) {
 						DataModel.Reader reader = new DataModel.Reader (fileSavePath);
-						commondata = (CommonData)reader.Read (new CommonData ());
-						reader.Close ();
+						try {
+								commondata = (CommonData)reader.Read (new CommonData ());
+						} finally {
+								reader.Close ();
+						}
 				}
 				
 				if (commondata == null) {
@@ -87,8 +90,11 @@ public class CommonDataMgr
 		public void SaveAll ()
 		{
 				Writer w = new Writer (fileSavePath);
-				w.Write (commondata);
-				w.Close ();
+				try {
+						w.Write (commondata);
+				} finally {
+						w.Close ();
+				}
 		}
 		
 		//保存武将设置

@@ -71,9 +71,9 @@ public class NumberSetting : MonoBehaviour
         {
             index = int.Parse(c.ToString());
         }
-        // Pool key joins SettingID and index with no separator, so setting 1 digit 11 and setting
-        // 11 digit 1 share the key "NUMBER111".
-        var item = poolIns.GetGameObject("NUMBER" + SettingID + index.ToString(), NumberPrefabs[index]);
+        // Pool key joins SettingID and index with a separator, so setting 1 digit 11 ("NUMBER1_11")
+        // and setting 11 digit 1 ("NUMBER11_1") keep their own glyphs.
+        var item = poolIns.GetGameObject("NUMBER" + SettingID + "_" + index.ToString(), NumberPrefabs[index]);
         return item;
     }
 
@@ -93,7 +93,7 @@ public class NumberSetting : MonoBehaviour
             GetLayer();
         }
 
-        var item = poolIns.GetGameObject("NUMBER" + SettingID + i.ToString(), NumberPrefabs[i]);
+        var item = poolIns.GetGameObject("NUMBER" + SettingID + "_" + i.ToString(), NumberPrefabs[i]);
         return item;
     }
 

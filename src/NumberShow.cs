@@ -89,6 +89,7 @@ public class NumberShow : MonoBehaviour
         }
         previousAlpha = alpha;
         previousStrNumber = strNumber;
+        previousNumber = -1;
 
         // Earlier glyphs go back to the pool before new ones are drawn, or they would stay on
         // screen.
@@ -111,9 +112,8 @@ public class NumberShow : MonoBehaviour
         }
         else if (Align == NumberShowAlign.Right)
         {
-            // Right alignment subtracts the full width without the half-glyph correction, so the
-            // last glyph's centre lands half a glyph to the left of centerx.
-            startX = centerx - strietchWidth;
+            // As above, half a glyph is added back, so the last glyph's right edge sits on centerx.
+            startX = centerx - strietchWidth + Setting.NumberWidth / 2;
         }
 
         if (CurrentNumbers == null)
@@ -178,6 +178,7 @@ public class NumberShow : MonoBehaviour
         }
         previousAlpha = a;
         previousNumber = number;
+        previousStrNumber = string.Empty;
 
         ClearCurrentNumbers();
 
@@ -196,7 +197,7 @@ public class NumberShow : MonoBehaviour
         }
         else if (Align == NumberShowAlign.Right)
         {
-            startX = centerx - strietchWidth;
+            startX = centerx - strietchWidth + Setting.NumberWidth / 2;
         }
 
         if (CurrentNumbers == null)

@@ -51,10 +51,16 @@ namespace DataModel
         /// </summary>
         public void Close()
         {
-            stream.Flush();
-            if( internalStream )
+            try
             {
-                stream.Close();
+                stream.Flush();
+            }
+            finally
+            {
+                if( internalStream )
+                {
+                    stream.Close();
+                }
             }
         }
         
@@ -218,8 +224,7 @@ namespace DataModel
         }
 
         /// <summary>
-        /// Any failure during compression returns null instead of throwing, so callers cannot tell
-        /// a null input from a failure.
+        /// Null only for a null input; a failure while serializing or compressing throws.
         /// </summary>
         public static byte[] WriteToBytes(ISerializable o, bool gzip)
         {
@@ -229,21 +234,14 @@ namespace DataModel
             }
             if (gzip)
             {
-                try
-                {
-                    byte[] source = WriteToBytes(o);
-                    MemoryStream ms = new MemoryStream();
-                    Stream s = new GZipOutputStream(ms);
-                    s.Write(source, 0, source.Length);
-                    // Closing the gzip stream writes the gzip trailer; ToArray is only complete
-                    // after this call.
-                    s.Close();
-                    return ms.ToArray();
-                }
-                catch
-                {
-                    return null;
-                }
+                byte[] source = WriteToBytes(o);
+                MemoryStream ms = new MemoryStream();
+                Stream s = new GZipOutputStream(ms);
+                s.Write(source, 0, source.Length);
+                // Closing the gzip stream writes the gzip trailer; ToArray is only complete
+                // after this call.
+                s.Close();
+                return ms.ToArray();
             }
             else
             {
