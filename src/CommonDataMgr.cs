@@ -40,7 +40,7 @@ public class CommonDataMgr
 				if (commondata == null) {
 						isNew = true;
 						commondata = new CommonData ();
-						commondata.CoinCount=888;
+						commondata.CoinCount=AppConfig.InitCoinCount;
 				} else {
 						isNew = false;
 				}

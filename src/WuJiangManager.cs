@@ -164,7 +164,7 @@ public class WuJiangManager : MonoBehaviour
     public Boolean AddWuJiangToChuZhengList(int wjId)
     {
         // At most 4 generals can be in the campaign list, and a duplicate ID is refused.
-        if (chuZhengWuJiangs.Count >= 4)
+        if (chuZhengWuJiangs.Count >= AppConfig.MaxChuZhengWuJiangCount)
         {
             return false;
         }
