@@ -33,14 +33,14 @@ public class Anim : MonoBehaviour
             }
 	    }
 	}
-    public void Play(string animId, bool randomRandom, bool loop)
+    public void Play(string animId, bool randomFrame, bool loop)
     {
         if (tk2dAnim == null)
         {
             tk2dAnim = GetComponent<tk2dAnimatedSprite>();
         }
         int frameid = 0;
-        if (randomRandom)
+        if (randomFrame)
         {
             // Picks a random start frame between 0 and 99 so copies are out of step; this assumes
             // the clip has at least that many frames or that SetFrame handles out-of-range values.

@@ -299,19 +299,19 @@ public class AppConfig
 
     #region 兵力控制
     //兵种克制
-    public static Relation_KeZhi GetRelation(BinType type1, BinType type2, out float coffi1, out float coffi2)
+    public static Relation_KeZhi GetRelation(BinType type1, BinType type2, out float coefficient1, out float coefficient2)
     {
-        coffi1 = 1; coffi2 = 1;
+        coefficient1 = 1; coefficient2 = 1;
         BinType[] airTypes = AppConfig.GetKeZhiBingTypes(type1); ;
         if (AppConfig.existBinType(airTypes, type2))
         {
-            coffi1 *= 1.5f;
+            coefficient1 *= 1.5f;
             return Relation_KeZhi.KeZhi;
         }
         BinType[] peerTypes = AppConfig.GetKeZhiBingTypes(type2); ;
         if (AppConfig.existBinType(peerTypes, type1))
         {
-            coffi2 *= 1.5f;
+            coefficient2 *= 1.5f;
             return Relation_KeZhi.BeiKe;
         }
         return Relation_KeZhi.None;

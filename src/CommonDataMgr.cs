@@ -124,9 +124,9 @@ public class CommonDataMgr
 				int count = commondata.WJdatas.wujiangsData.Count;
 				List<WuJiangData> li = commondata.WJdatas.wujiangsData;
 				for (int i = 0; i < count; i++) {
-						WuJiangData ss = li [i];
-						if (ss.ID == id) {
-								return ss;
+						WuJiangData wjdata = li [i];
+						if (wjdata.ID == id) {
+								return wjdata;
 						}	
 				}
 		

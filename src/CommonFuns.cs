@@ -15,7 +15,7 @@ public class CommonFuns
 	
 		private static List<int> tmp = new List<int> ();
 	
-		private static Dictionary<GameObject,tk2dSprite> dics_go_sprte = new Dictionary<GameObject, tk2dSprite> ();
+		private static Dictionary<GameObject,tk2dSprite> dics_go_sprite = new Dictionary<GameObject, tk2dSprite> ();
 	
 		public static Texture2D LoadTexture2D (string file)
 		{
@@ -69,11 +69,11 @@ public class CommonFuns
 		public static tk2dSprite Gettk2dSprite (GameObject go)
 		{
 				tk2dSprite s = null;
-				if (dics_go_sprte.ContainsKey (go)) {
-						s = dics_go_sprte [go];
+				if (dics_go_sprite.ContainsKey (go)) {
+						s = dics_go_sprite [go];
 				} else {
 						s = go.GetComponent<tk2dSprite> ();
-						dics_go_sprte.Add (go, s);
+						dics_go_sprite.Add (go, s);
 				}
 				return s;
 		}
@@ -123,8 +123,8 @@ public class CommonFuns
 						lines++;
 				for (int i = 0; i < lines; i++) {
 						if (i == (lines - 1)) {
-								string sss = text.Substring (i * countInOneLine);
-								strings.Add (sss);
+								string s = text.Substring (i * countInOneLine);
+								strings.Add (s);
 						} else {
 								string s = text.Substring (i * countInOneLine, countInOneLine);
 								strings.Add (s);

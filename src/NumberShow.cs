@@ -99,7 +99,7 @@ public class NumberShow : MonoBehaviour
         float y = centery;
 
         var chars = strNumber.ToCharArray();
-        var strietchWidth = Setting.GetNumberWidth(strNumber);
+        var stretchWidth = Setting.GetNumberWidth(strNumber);
         if(Align == NumberShowAlign.Left)
         {
             
@@ -108,12 +108,12 @@ public class NumberShow : MonoBehaviour
         {
             // Glyph positions are their centres, so half a glyph is added back. With width 0.1 and
             // "123", startX is centre - 0.1, giving 0.1 spacing centred on centerx.
-            startX = centerx - strietchWidth / 2f + Setting.NumberWidth / 2;
+            startX = centerx - stretchWidth / 2f + Setting.NumberWidth / 2;
         }
         else if (Align == NumberShowAlign.Right)
         {
             // As above, half a glyph is added back, so the last glyph's right edge sits on centerx.
-            startX = centerx - strietchWidth + Setting.NumberWidth / 2;
+            startX = centerx - stretchWidth + Setting.NumberWidth / 2;
         }
 
         if (CurrentNumbers == null)
@@ -186,18 +186,18 @@ public class NumberShow : MonoBehaviour
         float y = centery;
 
         var numsContainer = CommonFuns.GetNumbers(number);
-        var strietchWidth = Setting.GetNumberWidth(number);
+        var stretchWidth = Setting.GetNumberWidth(number);
         if (Align == NumberShowAlign.Left)
         {
 
         }
         else if (Align == NumberShowAlign.Middle)
         {
-            startX = centerx - strietchWidth / 2f + Setting.NumberWidth / 2;
+            startX = centerx - stretchWidth / 2f + Setting.NumberWidth / 2;
         }
         else if (Align == NumberShowAlign.Right)
         {
-            startX = centerx - strietchWidth + Setting.NumberWidth / 2;
+            startX = centerx - stretchWidth + Setting.NumberWidth / 2;
         }
 
         if (CurrentNumbers == null)

@@ -11,25 +11,25 @@ public class arbChange {
 			return ChsNumbers[number-1];
 		}
 		
-		int mod = number/10;		
+		int tens = number/10;		
 		string resultHead = string.Empty;
-		if (mod == 1)
+		if (tens == 1)
 		{
 			resultHead = "十";
 		}
 		else
 		{
-			resultHead = ChsNumbers[mod-1]+"十";
+			resultHead = ChsNumbers[tens-1]+"十";
 		}
 		
-		int result = number % 10;
-		if (result == 0)
+		int ones = number % 10;
+		if (ones == 0)
 		{
 			return resultHead;
 		}
 		else
 		{
-			return resultHead+ChsNumbers[result-1];
+			return resultHead+ChsNumbers[ones-1];
 		}
 		
 	}
