@@ -17,8 +17,7 @@ public class CommonData : ISerializable
     {
         get
         {
-            int coin_count = MemoryDataSecurity.GetData_Int("CommonData_CoinCount");
-            return coin_count;
+            return MemoryDataSecurity.GetData_Int("CommonData_CoinCount");
         }
         set
         {

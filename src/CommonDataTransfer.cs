@@ -395,8 +395,7 @@ public class CommonDataTransfer
 
     public static Vector3 GetVector3FromOpt(Opt_Vector3 ov3)
     {
-        Vector3 v3 = new Vector3(ov3.X, ov3.Y, ov3.Z);
-        return v3;
+        return new Vector3(ov3.X, ov3.Y, ov3.Z);
     }
 
     #endregion

@@ -26,8 +26,7 @@ public class CommonFuns
 				}
 		
 				if (CacheTextures.ContainsKey (file)) {
-						Texture2D rr = CacheTextures [file] as Texture2D;
-						return rr;
+						return CacheTextures [file] as Texture2D;
 				}
 		
 				Texture2D r = Resources.Load (file) as Texture2D;

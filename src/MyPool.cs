@@ -84,9 +84,7 @@ public class MyPool
 		    return o;
 		 }
 		 
-		object classInstance = System.Activator.CreateInstance(classtype);
-		
-		return classInstance;
+		return System.Activator.CreateInstance(classtype);
 		 
 	}
 	

@@ -73,8 +73,7 @@ public class NumberSetting : MonoBehaviour
         }
         // Pool key joins SettingID and index with a separator, so setting 1 digit 11 ("NUMBER1_11")
         // and setting 11 digit 1 ("NUMBER11_1") keep their own glyphs.
-        var item = poolIns.GetGameObject("NUMBER" + SettingID + "_" + index.ToString(), NumberPrefabs[index]);
-        return item;
+        return poolIns.GetGameObject("NUMBER" + SettingID + "_" + index.ToString(), NumberPrefabs[index]);
     }
 
     /// <summary>
@@ -93,8 +92,7 @@ public class NumberSetting : MonoBehaviour
             GetLayer();
         }
 
-        var item = poolIns.GetGameObject("NUMBER" + SettingID + "_" + i.ToString(), NumberPrefabs[i]);
-        return item;
+        return poolIns.GetGameObject("NUMBER" + SettingID + "_" + i.ToString(), NumberPrefabs[i]);
     }
 
     /// <summary>

@@ -44,14 +44,12 @@ public class NumberShow : MonoBehaviour
 
     GameObject GetNumberGameObject(int i)
     {
-        var item = Setting.GetNumber(i);
-        return item;
+        return Setting.GetNumber(i);
     }
 
     GameObject GetNumberGameObject(char c)
     {
-        var item = Setting.GetNumber(c);
-        return item;
+        return Setting.GetNumber(c);
     }
 
     public void DrawNumbers_DefaultPos_A(int number, float alpha)

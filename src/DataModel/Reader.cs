@@ -47,29 +47,22 @@ namespace DataModel
 
         public int ReadInt()
         {
-            int retVal = stream.ReadInt32();
-            return retVal;
+            return stream.ReadInt32();
         }
 
         public bool ReadBool()
         {
-            bool retVal = false;
-
-            retVal = stream.ReadBoolean();
-
-            return retVal;
+            return stream.ReadBoolean();
         }
 
         public long ReadLong()
         {
-            long retVal = stream.ReadInt64();
-            return retVal;
+            return stream.ReadInt64();
         }
 
         public double ReadDouble()
         {
-            double retVal = stream.ReadDouble();
-            return retVal;
+            return stream.ReadDouble();
         }
 
         /// <summary>
