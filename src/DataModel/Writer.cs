@@ -113,7 +113,7 @@ namespace DataModel
                 return;
             }
 
-            stream.Write( (int) data.Length );
+            stream.Write( data.Length );
             stream.Write(data);
         }
 
@@ -124,7 +124,7 @@ namespace DataModel
                 stream.Write( -1 );
                 return;
             }
-            stream.Write( (int) data.Length );
+            stream.Write( data.Length );
             for( int i = 0, size = data.Length ; i < size ; ++ i )
             {
                 Write( data[ i ] );
@@ -153,7 +153,7 @@ namespace DataModel
                 stream.Write( -1 );
                 return;
             }
-            stream.Write( (int) data.Length );
+            stream.Write( data.Length );
             for( int i = 0, size = data.Length ; i < size ; ++ i )
             {
                 Write( data[ i ] );
@@ -167,7 +167,7 @@ namespace DataModel
                 stream.Write( -1 );
                 return;
             }
-            stream.Write( (int) data.Count );
+            stream.Write( data.Count );
             for( int i = 0, size = data.Count ; i < size ; ++ i )
             {
                 Write( (ISerializable) data[ i ] );
@@ -185,7 +185,7 @@ namespace DataModel
                 stream.Write(-1);
                 return;
             }
-            stream.Write((int)data.Count);
+            stream.Write(data.Count);
             for (int i = 0, size = data.Count; i < size; ++i)
             {
                 Write((ISerializable) (object) data[i]);
@@ -198,7 +198,7 @@ namespace DataModel
                 stream.Write(-1);
                 return;        
             }
-            stream.Write((int)data.Count);
+            stream.Write(data.Count);
             for (int i = 0, size = data.Count; i < size; ++i)
             {
                 Write(data[i]);
