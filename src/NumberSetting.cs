@@ -111,17 +111,17 @@ public class NumberSetting : MonoBehaviour
     /// <returns></returns>
     public float GetNumberWidth(int number)
     {
-        var scale = this.NumberWidth;
+        var width = this.NumberWidth;
         int strLen = number.ToString().Length;
 
-        return scale* strLen;
+        return width* strLen;
     }
 
     public float GetNumberWidth(string strNumbers)
     {
-        var scale = this.NumberWidth;
+        var width = this.NumberWidth;
         int strLen = strNumbers.Length;
         
-        return scale * strLen;
+        return width * strLen;
     }
 }
