@@ -45,7 +45,7 @@ public class GameSucessTongJi : MonoBehaviour
     public Vector3[] UnlockCastleWuJiangPos2 = new Vector3[2] { new Vector3(0.15f, -0.12f, -0.01f), new Vector3(-0.15f, -0.12f, -0.01f) };
     public Vector3[] UnlockCastleWuJiangPos3 = new Vector3[3] { new Vector3(0f, -0.12f, -0.01f), new Vector3(0.23f, -0.12f, -0.01f), new Vector3(-0.23f, -0.12f, -0.01f) };
 
-    private List<GameObject> tmp = new List<GameObject>();
+    private List<GameObject> unlockItemObjects = new List<GameObject>();
     private GameObject preUnlockItem;
 
     // Use this for initialization
@@ -70,7 +70,7 @@ public class GameSucessTongJi : MonoBehaviour
         int yishaoshengduo,
         int huodejingbi,
         UIMapCastle unlockCastle1,
-        UIMapCastle unlocakCastle2,
+        UIMapCastle unlockCastle2,
         WuJiang unlockWujiang)
     {
         currentStep = 0;
@@ -185,11 +185,11 @@ public class GameSucessTongJi : MonoBehaviour
     /// </summary>
     public void InitUnlockItems(List<UIMapCastle> uicastles, List<WuJiang> wujiang)
     {
-        for (int i = 0; i < tmp.Count; i++)
+        for (int i = 0; i < unlockItemObjects.Count; i++)
         {
-            Destroy(tmp[i]);
+            Destroy(unlockItemObjects[i]);
         }
-        tmp.Clear();
+        unlockItemObjects.Clear();
 
         UnlockList.ClearList(true);
 
@@ -200,14 +200,14 @@ public class GameSucessTongJi : MonoBehaviour
 
         // Nothing ever adds to the WuJiang count, so ItemCount equals the castle count.
         int enableCastleCount = 0;
-        int enableWruJiangCount = 0;
+        int enableWuJiangCount = 0;
 
         if (uicastles != null)
         {
             enableCastleCount = uicastles.Count;
         }
 
-        int ItemCount = enableCastleCount + enableWruJiangCount;
+        int ItemCount = enableCastleCount + enableWuJiangCount;
 
 
         SystemControl systemControl = SystemControl.Instance;
@@ -219,7 +219,7 @@ public class GameSucessTongJi : MonoBehaviour
             for (int i = 0; i < uicastles.Count; i++)
             {
                 GameObject go = (GameObject)Instantiate(systemControl.Prefab_GameSucessUnlockItem);
-                tmp.Add(go);
+                unlockItemObjects.Add(go);
                 GameSucessUnlockItem unlockItem = go.GetComponent<GameSucessUnlockItem>();
                 unlockItem.Init(null, uicastles[i]);
 
@@ -227,26 +227,26 @@ public class GameSucessTongJi : MonoBehaviour
                 unlockItem.gameObject.transform.localScale = new Vector3(1, 1, 1);
                 unlockItem.gameObject.transform.localPosition = Vector3.zero;
 
-                // The last created item; tmp keeps them all, and the next call destroys them.
+                // The last created item; unlockItemObjects keeps them all, and the next call destroys them.
                 preUnlockItem = unlockItem.gameObject;
             }
         }
 
         if (ItemCount == 1)
         {
-            GameObject go = tmp[0];
+            GameObject go = unlockItemObjects[0];
             Vector3 localPos = go.transform.localPosition;
             localPos.x = 0;
             go.transform.localPosition = localPos;
         }
         else if (ItemCount == 2)
         {
-            GameObject go = tmp[0];
+            GameObject go = unlockItemObjects[0];
             Vector3 localPos = go.transform.localPosition;
             localPos.x = -0.15f;
             go.transform.localPosition = localPos;
 
-            go = tmp[1];
+            go = unlockItemObjects[1];
             localPos = go.transform.localPosition;
             localPos.x = 0.15f;
             go.transform.localPosition = localPos;
@@ -254,17 +254,17 @@ public class GameSucessTongJi : MonoBehaviour
         else if (ItemCount == 3)
         {
             // Three items are placed centre, left, right: x = 0, -0.23, 0.23.
-            GameObject go = tmp[0];
+            GameObject go = unlockItemObjects[0];
             Vector3 localPos = go.transform.localPosition;
             localPos.x = 0f;
             go.transform.localPosition = localPos;
 
-            go = tmp[1];
+            go = unlockItemObjects[1];
             localPos = go.transform.localPosition;
             localPos.x = -0.23f;
             go.transform.localPosition = localPos;
 
-            go = tmp[2];
+            go = unlockItemObjects[2];
             localPos = go.transform.localPosition;
             localPos.x = 0.23f;
             go.transform.localPosition = localPos;

@@ -66,9 +66,9 @@ public class GameSucessUnlockItem : MonoBehaviour
                 go_Wujiang = go;
                 GameObject parentGameObject = WuJiangPosScale.transform.parent.gameObject;
 
-                UIListItemContainer parentUILisyItemContainer = parentGameObject.GetComponent<UIListItemContainer>();
+                UIListItemContainer parentUIListItemContainer = parentGameObject.GetComponent<UIListItemContainer>();
                 // Registering with the list container lets the scroll list manage the copy.
-                parentUILisyItemContainer.AddChild(go);
+                parentUIListItemContainer.AddChild(go);
 
                 go.transform.parent = WuJiangPosScale.transform.parent;
                 // The copy takes the placeholder's scale and position.
