@@ -17,11 +17,11 @@ public class Guide_TipInfo : MonoBehaviour
         go_title.Text = title;
 
         List<string> contents = CommonFuns.GetSubStrings(content, contentLengthOneLine);
-        int len = contents.Count;
-        int len1 = go_Contents.Count;
-        for (int i = 0; i < len1; ++i)
+        int contentCount = contents.Count;
+        int lineCount = go_Contents.Count;
+        for (int i = 0; i < lineCount; ++i)
         {
-            if (i < len)
+            if (i < contentCount)
             {
                 go_Contents[i].Text = contents[i];
             }

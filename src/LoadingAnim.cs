@@ -17,9 +17,9 @@ public class LoadingAnim : MonoBehaviour
 
     public void Init()
     {
-        tk2dAnimatedSprite as1 = this.GetComponent<tk2dAnimatedSprite>();
+        tk2dAnimatedSprite animSprite = this.GetComponent<tk2dAnimatedSprite>();
         // Upper bound is exclusive, so this yields 0 to 4, matching the five names in anims.
         int idx = UnityEngine.Random.Range(0, 5);
-        CommonFuns.Playtk2dAnim_ByName(as1, anims[idx]);
+        CommonFuns.Playtk2dAnim_ByName(animSprite, anims[idx]);
     }
 }

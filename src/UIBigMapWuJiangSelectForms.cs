@@ -26,10 +26,10 @@ public class UIBigMapWuJiangSelectForms : MonoBehaviour
     {
         for (int i = 0; i < zoomFromZeros.Length; i++)
         {
-            ZoomAnimFromZero zoomFormZero = zoomFromZeros[i];
+            ZoomAnimFromZero zoomFromZero = zoomFromZeros[i];
             // Every zoom restarts over 0.3 seconds each time the form is reset.
-            zoomFormZero.Init(0.3f);
-            zoomFormZero.Play();
+            zoomFromZero.Init(0.3f);
+            zoomFromZero.Play();
         }
     }
 }

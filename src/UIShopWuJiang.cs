@@ -41,10 +41,10 @@ public class UIShopWuJiang : MonoBehaviour
 
     void DeleteActionButtonRender()
     {
-        MeshRenderer[] colliders = this.AdditionInfo.gameObject.GetComponents<MeshRenderer>();
-        if (colliders != null && colliders.Length > 0)
+        MeshRenderer[] renderers = this.AdditionInfo.gameObject.GetComponents<MeshRenderer>();
+        if (renderers != null && renderers.Length > 0)
         {
-            Destroy(colliders[0]);
+            Destroy(renderers[0]);
         }
     }
     

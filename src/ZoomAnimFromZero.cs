@@ -95,21 +95,21 @@ public class ZoomAnimFromZero : MonoBehaviour {
 		// 0.3s gives about 3.33 per second.
 		zoomTime = zoomtime;
 		
-		Vector3 pos = transform.localScale;
+		Vector3 scale = transform.localScale;
 		
 		if (zoomType == ZoomType.X) {
-			pos.x = 0;
+			scale.x = 0;
 			zoomSpeedX = AimZoomX/zoomTime;
 		} else if (zoomType == ZoomType.Y) {
-			pos.y = 0;
+			scale.y = 0;
 			zoomSpeedY = AimZoomY/zoomTime;
 		} else if (zoomType == ZoomType.XY) {
-			pos.x = 0;
-			pos.y = 0;
+			scale.x = 0;
+			scale.y = 0;
 			zoomSpeedX = AimZoomX/zoomTime;
 			zoomSpeedY = AimZoomY/zoomTime;
 		}
-		transform.localScale = pos;
+		transform.localScale = scale;
 	}
 	
 	
