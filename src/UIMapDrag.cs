@@ -29,8 +29,8 @@ public class UIMapDrag : MonoBehaviour {
 	private float maxY;
 	
 	//屏幕和摄像机范围直接的比例
-	private float coffiScreen_Camera_X;
-	private float coffiScreen_Camera_Y;
+	private float coeffScreen_Camera_X;
+	private float coeffScreen_Camera_Y;
 	
 	private float mapWidth;
 	private float mapHeight;
@@ -57,8 +57,8 @@ public class UIMapDrag : MonoBehaviour {
 		cameraHeight=minXY.y-maxXY.y;
 		
 		// World units per pixel, turning finger movement into map movement.
-		coffiScreen_Camera_X=cameraWidth/(float)Screen.width;
-		coffiScreen_Camera_Y=cameraHeight/(float)Screen.height;
+		coeffScreen_Camera_X=cameraWidth/(float)Screen.width;
+		coeffScreen_Camera_Y=cameraHeight/(float)Screen.height;
 		
 		minX=minXY.x-mapWidth/2+Margin;
 		maxX=maxXY.x+mapWidth/2-Margin;
@@ -140,8 +140,8 @@ public class UIMapDrag : MonoBehaviour {
 			return;
 		}
 		
-		deltaX=(position.x-previousX)*coffiScreen_Camera_X;
-		deltaY=(position.y-previousY)*coffiScreen_Camera_Y;
+		deltaX=(position.x-previousX)*coeffScreen_Camera_X;
+		deltaY=(position.y-previousY)*coeffScreen_Camera_Y;
 			
 			
 		Vector3 pos=transform.position;
