@@ -135,7 +135,7 @@ public class UIBigMapMenu : MonoBehaviour
         //武将出征列表.
         List<WuJiang> chuZhengWuJiangs = WuJiangManager.Instance.GetCurrentChuZhengWuJiang();
         // Always four battle slots; slots with no general get Init(-1) so they show as empty.
-        int count = 4;
+        int count = AppConfig.MaxChuZhengWuJiangCount;
         for (int i = 0; i < count; i++)
         {
             WuJiang wj = null;
@@ -171,7 +171,7 @@ public class UIBigMapMenu : MonoBehaviour
     {
         // Must match the four slots built in CreateChuZhengWuJiangs, because ListChuZhengs is
         // indexed up to 3. Slots below the map's limit read "出征"; the rest read "准备".
-        int MaxWuJiangCount = 4;
+        int MaxWuJiangCount = AppConfig.MaxChuZhengWuJiangCount;
         Map map = UIMapCastle.SelectCastle.InitMap;
         int ableWuJiangCount = 0;
         if (map != null)

@@ -218,7 +218,7 @@ public class UIShop : MonoBehaviour {
     /// </summary>
     void zoomEnd()
     {
-        UIWuJiangList.Invalid(-0.02f);
+        UIWuJiangList.Invalid(AppConfig.ScorllListStartPos);
         ShopItemDetail.Reset();
     }
     public NumberShow totalGoldNumberShow;

@@ -194,7 +194,7 @@ public class UIShopItemDetail : MonoBehaviour
     }
     public void Reset()
     {
-        WenZhiList.Invalid(-0.02f);
+        WenZhiList.Invalid(AppConfig.ScorllListStartPos);
 
         UIListAutoMove moveList = WenZhiList.GetComponent<UIListAutoMove>();
         moveList.Reset();
