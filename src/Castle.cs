@@ -81,7 +81,7 @@ public class Castle : MonoBehaviour {
     public void Reset( bool editor)
     {
         TimeSpan = 0;
-        Sprite = (tk2dSprite)gameObject.GetComponent<tk2dSprite>();
+        Sprite = gameObject.GetComponent<tk2dSprite>();
         if (Sprite == null)
         {
             Debug.Log("Sprite == null");

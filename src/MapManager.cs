@@ -141,7 +141,7 @@ public class MapManager
             map.UICastle.IsWuJiangCastle = isWuJiangCastle;
         }
 
-        AIYuanBing[] ybs = ((Component)map).GetComponentsInChildren<AIYuanBing>();
+        AIYuanBing[] ybs = map.GetComponentsInChildren<AIYuanBing>();
         map.AIYuanBings = new List<AIYuanBing>();
         // Each reinforcement is bound to its closest castle. This needs at least one castle,
         // because GetNearestCastle reads index 0.
@@ -156,7 +156,7 @@ public class MapManager
             }
         }
 
-        AIConfig[] confs = ((Component)map).GetComponentsInChildren<AIConfig>();
+        AIConfig[] confs = map.GetComponentsInChildren<AIConfig>();
         // When no AIConfig children exist, map.AIConfigs is left as it was and is not reset to an
         // empty list.
         if (confs != null && confs.Length > 0)

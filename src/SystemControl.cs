@@ -1231,10 +1231,10 @@ public class SystemControl : MonoBehaviour
 	{
 		ShowUIGo(UI_Go_GuideInfo);
 		
-		Guide_TipInfo ucs = (Guide_TipInfo)UI_Go_GuideInfo.GetComponent<Guide_TipInfo>();
+		Guide_TipInfo ucs = UI_Go_GuideInfo.GetComponent<Guide_TipInfo>();
 		ucs.Init(title,text);
 		
-		ZoomAnimFromZero zaf = (ZoomAnimFromZero)UI_Go_GuideInfo.GetComponent<ZoomAnimFromZero>();
+		ZoomAnimFromZero zaf = UI_Go_GuideInfo.GetComponent<ZoomAnimFromZero>();
 		zaf.Init(0.3f);
 		zaf.Play();
 	}
@@ -1243,7 +1243,7 @@ public class SystemControl : MonoBehaviour
 	{
 		ShowUIGo(UI_Go_YuanBinTip);
 		
-		UIYuanBinTip ybt = (UIYuanBinTip)UI_Go_YuanBinTip.GetComponent<UIYuanBinTip>();
+		UIYuanBinTip ybt = UI_Go_YuanBinTip.GetComponent<UIYuanBinTip>();
 		ybt.Init();
 	}
 	
@@ -1302,7 +1302,7 @@ public class SystemControl : MonoBehaviour
 			ShowUIGo(UI_GO_GameUI);
 			
 			//初始化暂停UI的总人数
-			UIGame uigame = (UIGame)UI_GO_GameUI.GetComponent<UIGame>();
+			UIGame uigame = UI_GO_GameUI.GetComponent<UIGame>();
 			uigame.Reset();
 		
 			//播放背景音乐
@@ -1656,7 +1656,7 @@ public class SystemControl : MonoBehaviour
 	{
 		SetGameStatus(GameState.Game_WholeSucess);
 		UI_GO_JuBen_End.SetActiveRecursively(true);
-		EndManager ucs = (EndManager)UI_GO_JuBen_End.GetComponent<EndManager>();
+		EndManager ucs = UI_GO_JuBen_End.GetComponent<EndManager>();
 		ucs.Play(1f);
 		AndroidPlugins.Instance.logEventData("PopAbout","PopEnd");
 	}
