@@ -171,13 +171,13 @@ public class Castle : MonoBehaviour {
                 switch (castleSize)
                 {
                     case CastleSize.Big:
-                        InitBingLiSpeed = 60;
+                        InitBingLiSpeed = AppConfig.BingLiSpeed_BigCastle;
                         break;
                     case CastleSize.Middle:
-                        InitBingLiSpeed = 45;
+                        InitBingLiSpeed = AppConfig.BingLiSpeed_MiddelCastle;
                         break;
                     case CastleSize.Small:
-                        InitBingLiSpeed = 30;
+                        InitBingLiSpeed = AppConfig.BingLiSpeed_SmallCastle;
                         break;
                 }
             }
@@ -236,15 +236,15 @@ public class Castle : MonoBehaviour {
                 case CastleSize.Big:
                     // With rate forced to 1 the limit doubles, so a big castle gets 3000 * 2 =
                     // 6000 regardless of the general's percent.
-                    BingLiLimit = (int)(3000 *( 1+ rate));
+                    BingLiLimit = (int)(AppConfig.MaxBingLiCount_BigCastle *( 1+ rate));
                     sprites_BingLis[5].SetActiveRecursively(true);
                     break;
                 case CastleSize.Middle:
-                    BingLiLimit = (int)(2000* (1+ rate));
+                    BingLiLimit = (int)(AppConfig.MaxBingLiCount_MiddleCastle* (1+ rate));
                     sprites_BingLis[3].SetActiveRecursively(true);
                     break;
                 case CastleSize.Small:
-                    BingLiLimit = (int)(1000* (1+ rate));
+                    BingLiLimit = (int)(AppConfig.MaxBingLiCount_SmallCastle* (1+ rate));
                     sprites_BingLis[1].SetActiveRecursively(true);
                     break;
             }
@@ -254,13 +254,13 @@ public class Castle : MonoBehaviour {
             switch (castleSize)
             {
                 case CastleSize.Big:
-                    BingLiLimit = 3000;
+                    BingLiLimit = AppConfig.MaxBingLiCount_BigCastle;
                     break;
                 case CastleSize.Middle:
-                    BingLiLimit = 2000;
+                    BingLiLimit = AppConfig.MaxBingLiCount_MiddleCastle;
                     break;
                 case CastleSize.Small:
-                    BingLiLimit = 1000;
+                    BingLiLimit = AppConfig.MaxBingLiCount_SmallCastle;
                     break;
             }
         }
@@ -517,7 +517,7 @@ public class Castle : MonoBehaviour {
                 if (Sprite.color.r > AppConfig.CastleCoverColor.r)
                 {
                     Color c = Sprite.color;
-                    c.r -= 0.5f * Time.deltaTime;
+                    c.r -= AppConfig.CastleCoverColorChangeSpeed * Time.deltaTime;
                     if (c.r < AppConfig.CastleCoverColor.r)
                     {
                         c.r = AppConfig.CastleCoverColor.r;
@@ -536,7 +536,7 @@ public class Castle : MonoBehaviour {
             if (Sprite.color.r < 1)
             {
                 Color c = Sprite.color;
-                c.r += 0.5f * Time.deltaTime;
+                c.r += AppConfig.CastleCoverColorChangeSpeed * Time.deltaTime;
                 if (c.r > 1)
                 {
                     c.r = 1;
@@ -561,9 +561,9 @@ public class Castle : MonoBehaviour {
                     TimeSpan += Time.deltaTime;
                     // Growth happens once per full second, and leftover time carries over, so
                     // frame timing does not lose ticks.
-                    if (TimeSpan > 1)
+                    if (TimeSpan > AppConfig.BingLiSpeed_TimeSpan)
                     {
-                        TimeSpan -= 1;
+                        TimeSpan -= AppConfig.BingLiSpeed_TimeSpan;
                         CurrentBingLiCount = CurrentBingLiCount + (int)CurrentBingLiSpeed;
                         if (CurrentBingLiCount > BingLiLimit)
                         {
@@ -618,7 +618,7 @@ public class Castle : MonoBehaviour {
         // Only the player's sends get the half-second cooldown and the sound.
         if (Config == SystemControl.Instance.CurrentPlayerShiLi)
         {
-            chubingDelay = 0.5f;
+            chubingDelay = AppConfig.ChuBingTimeDelay;
         }
         if (Config == SystemControl.Instance.CurrentPlayerShiLi)
         {
@@ -656,7 +656,7 @@ public class Castle : MonoBehaviour {
         // this point.
         if (Config != SystemControl.Instance.CurrentPlayerShiLi )
         {
-            if (aimBingliCount < 100)
+            if (aimBingliCount < AppConfig.AI_MinBingLiCount)
             {
                 return;
             }

@@ -81,7 +81,7 @@ public class CastleColliderTriger : MonoBehaviour
 
     private float AdiansToDegree(float adians)
     {
-        return adians / 3.1415927f * 180;
+        return adians / Mathf.PI * 180;
     }
 
     private float GetAngleBetween2Point(float fromx, float fromy, float tox, float toy)

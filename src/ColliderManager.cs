@@ -43,10 +43,10 @@ public class ColliderManager : MonoBehaviour
 				{
 					// Type 2 is squad against castle and type 1 is squad against squad; any other
 					// type is dropped when the queue is cleared.
-					case 2:
+					case SystemControl.Collider_FangZheng_Castle:
 							DoFangZheng_CastleCollider(ce.goCollider1,ce.goCollider2);
 							break;
-					case 1:
+					case SystemControl.Collider_FangZheng_FangZheng:
 							DoFangZheng_FangZhengColider(ce.goCollider1,ce.goCollider2);
 							break;
 				}

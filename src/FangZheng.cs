@@ -200,11 +200,11 @@ public class FangZheng : MonoBehaviour
 	/// </summary>
 	private int GetStandardSpeed()
 	{
-		if(binType==BinType.CheBin){return 8;}
-		else if(binType==BinType.DunBin){return 10;}
-		else if(binType==BinType.GongBin){return 10;}
-		else if(binType==BinType.QiangBin){return 10;}
-		else if(binType==BinType.QiBin){return 20;}
+		if(binType==BinType.CheBin){return AppConfig.FangZhengSpeed_CheBing;}
+		else if(binType==BinType.DunBin){return AppConfig.FangZhengSpeed_DunBing;}
+		else if(binType==BinType.GongBin){return AppConfig.FangZhengSpeed_GongBing;}
+		else if(binType==BinType.QiangBin){return AppConfig.FangZhengSpeed_QiangBing;}
+		else if(binType==BinType.QiBin){return AppConfig.FangZhengSpeed_QiBing;}
 		else {return 0;}
 	}
 
@@ -228,12 +228,12 @@ public class FangZheng : MonoBehaviour
 
 		if(terrainEffect==null)
 		{
-			SteeringAgent.m_maxSpeed = 0.006f*(GetStandardSpeed()+wujiangAdd);
+			SteeringAgent.m_maxSpeed = AppConfig.FangZhengSpeed*(GetStandardSpeed()+wujiangAdd);
 		}
 		else
 		{
 			int e = (int)(GetStandardSpeed() * terrainEffect.EffectSpeed);
-			SteeringAgent.m_maxSpeed = (GetStandardSpeed()+wujiangAdd+e) * 0.006f;
+			SteeringAgent.m_maxSpeed = (GetStandardSpeed()+wujiangAdd+e) * AppConfig.FangZhengSpeed;
 		}
 
 
@@ -243,11 +243,11 @@ public class FangZheng : MonoBehaviour
 	//chubingDigital display correct number,xiaobings play ani pcs is <=4 pcs
 	private int GetDemoXiaoBingCount()
 	{
-		if(XiaoBingCount>=1200){return 4;}
-		int a = XiaoBingCount / 300;
-		int b= XiaoBingCount % 300;
+		if(XiaoBingCount>=1200){return AppConfig.MaxDemoXiaoBingCount;}
+		int a = XiaoBingCount / AppConfig.OneDemoXiaoBingCount;
+		int b= XiaoBingCount % AppConfig.OneDemoXiaoBingCount;
 		if(b != 0){a++;}
-		if(a > 4){a = 4;}
+		if(a > AppConfig.MaxDemoXiaoBingCount){a = AppConfig.MaxDemoXiaoBingCount;}
 		return a;
 	}
 
@@ -432,8 +432,8 @@ public class FangZheng : MonoBehaviour
 				SteeringAgent.Pause();
 				SteeringAgent.m_maxSpeed = 0;
 				CurrentState = FangZhengState.Fighting;
-				FightingTime= 0.8f;
-				ColliderManager.Instance.Add(other.gameObject,this.gameObject,1);
+				FightingTime= AppConfig.FightingTime;
+				ColliderManager.Instance.Add(other.gameObject,this.gameObject,SystemControl.Collider_FangZheng_FangZheng);
 			}
 		}
 		
@@ -447,8 +447,8 @@ public class FangZheng : MonoBehaviour
 				// paused.
 				SteeringAgent.Pause();
 				CurrentState = FangZhengState.Fighting;
-				FightingTime= 0.8f;
-				ColliderManager.Instance.Add(this.gameObject,other.gameObject,2);
+				FightingTime= AppConfig.FightingTime;
+				ColliderManager.Instance.Add(this.gameObject,other.gameObject,SystemControl.Collider_FangZheng_Castle);
 			}
 		}
 	}
@@ -519,7 +519,7 @@ public class FangZheng : MonoBehaviour
 		{
 			int add = (int)(GetStandardSpeed()*e3);
 			// This speed leaves out the commander bonus until the next InitSpeed.
-			SteeringAgent.m_maxSpeed = (GetStandardSpeed() + add) * 0.006f;
+			SteeringAgent.m_maxSpeed = (GetStandardSpeed() + add) * AppConfig.FangZhengSpeed;
 			//logical effect
 			if(!hasLE)
 			{

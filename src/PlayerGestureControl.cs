@@ -527,7 +527,7 @@ public class PlayerGestureControl : MonoBehaviour {
 			}
 			else
 			{
-				return (int)(castle.CurrentBingLiCount * 0.5f);
+				return (int)(castle.CurrentBingLiCount * AppConfig.ChuBingPercent);
 			}
 		}
 		return 0;

@@ -47,7 +47,7 @@ public class XiaoBing : MonoBehaviour {
         DustTime -= Time.deltaTime;
         if (DustTime < 0)
         {
-            DustTime = 0.5f + UnityEngine.Random.Range(-0.1f, 0.1f);
+            DustTime = AppConfig.XiaoBingHuiCenInterval + UnityEngine.Random.Range(-0.1f, 0.1f);
 
             var dust = SystemControl.Instance.GetGO_Effect();
             var pos = gameObject.transform.position;
@@ -154,7 +154,7 @@ public class XiaoBing : MonoBehaviour {
         {
             RandomMoveState = XiaoBingMoveState.None;
         }
-        DustTime = 0.5f;
+        DustTime = AppConfig.XiaoBingHuiCenInterval;
     }
 
 
