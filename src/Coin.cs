@@ -183,7 +183,7 @@ public class Coin : MonoBehaviour {
         {
             isGet = true;
             CurrentState = CoinState.Zoom;
-            SystemControl.Instance.AddCoinCount(30);
+            SystemControl.Instance.AddCoinCount(AppConfig.OneItemGold_CoinCount);
             zoomSpeed = (zoomAim - 1)/zoomTime;
             flyzoomspeed =0.8f / flyTime;
         }
@@ -193,7 +193,7 @@ public class Coin : MonoBehaviour {
     /// </summary>
     public void Init()
     {
-        currentLiveTime = 6;
+        currentLiveTime = AppConfig.CoinRemainTime;
         isGet = false;
         tipClick = false;
         isFadeOut = false;

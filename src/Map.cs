@@ -189,7 +189,7 @@ public class Map : MonoBehaviour,ISerializable
     /// </summary>
     void CalculateBonusGold()
     {
-        iQiKaiDeSheng = 20;
+        iQiKaiDeSheng = AppConfig.BonusGold_QiKaiDeSheng;
         iStar = 1;
 
         if (IsAIYB)
@@ -198,7 +198,7 @@ public class Map : MonoBehaviour,ISerializable
         }
         else
         {
-            iJiRiChengGong = 30;
+            iJiRiChengGong = AppConfig.BonusGold_JiRiChengGong;
             iStar++;
         }
 
@@ -207,9 +207,9 @@ public class Map : MonoBehaviour,ISerializable
         // which is not above 0.1, so that bonus is not given.
         float v = cm.AIBingLiDieCount * 1.0f / cm.PlayerBingLiDieCount;
         --v;
-        if (v > 0.1f)
+        if (v > AppConfig.YiShaoShengDuo_ExceedAIPercent)
         {
-            this.iYiShaoShengDuo = 50;
+            this.iYiShaoShengDuo = AppConfig.BonusGold_YiShaoShengDuo;
             iStar++;
         }
         else
@@ -217,7 +217,7 @@ public class Map : MonoBehaviour,ISerializable
             this.iYiShaoShengDuo = 0;
         }
 
-        if (TakeTime <= 20)
+        if (TakeTime <= AppConfig.Star3LimitTime)
         {
             iStar = 3;
         }

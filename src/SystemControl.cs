@@ -497,7 +497,7 @@ public class SystemControl : MonoBehaviour
 				ShowFirework();
 				// Fireworks are attempted every 1.2 seconds. ShowFirework may skip a turn, so the
 				// real rate can be lower.
-				FireworkTime = 1.2f;
+				FireworkTime = AppConfig.FireworkTimeInterval;
 			}
 		}
 	}
@@ -888,7 +888,7 @@ public class SystemControl : MonoBehaviour
 		
 		WaitingTime = 3f;
 		
-		FireworkTime = 1.2f;
+		FireworkTime = AppConfig.FireworkTimeInterval;
 	}
 	
 	public void GameFail(Map map)
@@ -1862,7 +1862,7 @@ public class SystemControl : MonoBehaviour
 			{
 				// Each player-owned castle gains 500 troops and plays the troop-growth skill
 				// animation.
-				castle.CurrentBingLiCount = castle.CurrentBingLiCount + 500;
+				castle.CurrentBingLiCount = castle.CurrentBingLiCount + AppConfig.DaoJu_BingLiAdd;
 				
 				GameObject go = Instance.GetGO_WuJiangSkillAnim();
 				string ac = AppConfig.GetWuJiangSkillAnimName(WuJiangSkillType.Castle_ZhangBingShuDu);
@@ -1899,7 +1899,7 @@ public class SystemControl : MonoBehaviour
 			// Only enemy castles are frozen; player-owned and neutral castles are skipped.
 			if(castle.Config!=CurrentPlayerShiLi && castle.Config != CurrentNoneShiLi)
 			{
-				castle.AttachedEffectToCastle(AttachedEffect.Ice,10,0);
+				castle.AttachedEffectToCastle(AttachedEffect.Ice,AppConfig.DaoJu_BingDongTime,0);
 			}
 		}
 				
