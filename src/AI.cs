@@ -178,7 +178,7 @@ public class AI : MonoBehaviour {
         {
             // 找自己兵力最少的
             Map map = Map.Instance;
-            Castle mybest = null;
+            Castle myWeakest = null;
             if (map.Castles.Count > 0)
             {
                 for (int i = 0; i < map.Castles.Count; ++i)
@@ -186,17 +186,17 @@ public class AI : MonoBehaviour {
                     if (map.Castles[i].Config == castle.Config && map.Castles[i] != castle)
                     {
                         Castle ct = map.Castles[i];
-                        if (mybest == null)
+                        if (myWeakest == null)
                         {
-                            mybest = ct;
+                            myWeakest = ct;
                         }
                         else
                         {
-                            if (mybest.CurrentBingLiCount > ct.CurrentBingLiCount)
+                            if (myWeakest.CurrentBingLiCount > ct.CurrentBingLiCount)
                             {
-                                if (ct != mybest)
+                                if (ct != myWeakest)
                                 {
-                                    mybest = ct;
+                                    myWeakest = ct;
                                 }
                             }
                         }
@@ -204,11 +204,11 @@ public class AI : MonoBehaviour {
                 }
             }
 
-            if (mybest != null)
+            if (myWeakest != null)
             {
                 // Sends half the troop difference, e.g. 30 and 10 sends 10, evening the two
                 // castles.
-                castle.ChuBing((castle.CurrentBingLiCount - mybest.CurrentBingLiCount) / 2, mybest);
+                castle.ChuBing((castle.CurrentBingLiCount - myWeakest.CurrentBingLiCount) / 2, myWeakest);
             }
             else
             {

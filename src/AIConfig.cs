@@ -77,28 +77,28 @@ public class AIConfig : MonoBehaviour
             {
                 Map map = Map.Instance;
                 List<Castle> cs = map.Castles;
-                Castle tCastle = null;
+                Castle strongestCastle = null;
                 for (int i = 0; i < cs.Count; ++i)
                 {
                     if (cs[i].Config == Init_Config)
                     {
-                        if (tCastle == null)
+                        if (strongestCastle == null)
                         {
-                            tCastle = cs[i];
+                            strongestCastle = cs[i];
                         }
                         else
                         {
-                            if (tCastle.CurrentBingLiCount < cs[i].CurrentBingLiCount)
+                            if (strongestCastle.CurrentBingLiCount < cs[i].CurrentBingLiCount)
                             {
-                                tCastle = cs[i];
+                                strongestCastle = cs[i];
                             }
                         }
                     }
                 }
 
-                if (tCastle != null)
+                if (strongestCastle != null)
                 {
-                    AI ai = tCastle.GetComponent<AI>();
+                    AI ai = strongestCastle.GetComponent<AI>();
                     ai.DoAI();
                 }
             }

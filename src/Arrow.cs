@@ -34,9 +34,9 @@ public class Arrow : MonoBehaviour
         this.transform.position = fromPos;
     }
 
-    float AdiansToDegree(float adians)
+    float RadiansToDegree(float radians)
     {
-        return (adians / Mathf.PI) * 180.0f;
+        return (radians / Mathf.PI) * 180.0f;
     }
 
     /// <summary>
@@ -60,7 +60,7 @@ public class Arrow : MonoBehaviour
         }
         float k = Mathf.Atan(yy / xx);
 
-        float angle = AdiansToDegree(k);
+        float angle = RadiansToDegree(k);
         if (xx < 0)
         {
             angle += 180;

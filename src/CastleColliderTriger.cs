@@ -24,29 +24,29 @@ public class CastleColliderTriger : MonoBehaviour
     public void Init(Vector3 fromposition, Vector3 toposition)
     {
         Vector3 worldPos = fromposition;
-        Vector3 toWoldPos = toposition;
-        float dis = Vector3.Distance(worldPos, toWoldPos);
+        Vector3 toWorldPos = toposition;
+        float dis = Vector3.Distance(worldPos, toWorldPos);
         if (dis<20)
         {
             return;
         }
         fromposition.z = screenPos.z;
         toposition.z = screenPos.z;
-        float angle = GetAngleBetween2Point(worldPos.x, -worldPos.y, toWoldPos.x, -toWoldPos.y);
+        float angle = GetAngleBetween2Point(worldPos.x, -worldPos.y, toWorldPos.x, -toWorldPos.y);
         Vector3 tagEuler = transform.eulerAngles;
         tagEuler.y = angle;
         transform.eulerAngles = tagEuler;
         worldPos = SystemControl.Instance.GameCamera.ScreenToWorldPoint(fromposition);
-        toWoldPos = SystemControl.Instance.GameCamera.ScreenToWorldPoint(toposition);
+        toWorldPos = SystemControl.Instance.GameCamera.ScreenToWorldPoint(toposition);
 
         float bili = 1;
-        float newDis = Mathf.Sqrt((toWoldPos.x - worldPos.x) * (toWoldPos.x - worldPos.x) + (toWoldPos.z - worldPos.z) * (toWoldPos.z - worldPos.z));
+        float newDis = Mathf.Sqrt((toWorldPos.x - worldPos.x) * (toWorldPos.x - worldPos.x) + (toWorldPos.z - worldPos.z) * (toWorldPos.z - worldPos.z));
 
         bili = 1 / newDis;
 
-        worldPos.x = worldPos.x + (toWoldPos.x - worldPos.x) * bili;
+        worldPos.x = worldPos.x + (toWorldPos.x - worldPos.x) * bili;
         worldPos.y = Y;
-        worldPos.z = worldPos.z + (toWoldPos.z - worldPos.z) * bili;
+        worldPos.z = worldPos.z + (toWorldPos.z - worldPos.z) * bili;
 
 
         transform.position = worldPos;
@@ -79,31 +79,31 @@ public class CastleColliderTriger : MonoBehaviour
         }
     }
 
-    private float AdiansToDegree(float adians)
+    private float RadiansToDegree(float radians)
     {
-        return adians / Mathf.PI * 180;
+        return radians / Mathf.PI * 180;
     }
 
     private float GetAngleBetween2Point(float fromx, float fromy, float tox, float toy)
     {
-        float yui = toy - fromy;
-        float xui = tox - fromx;
-        if (xui == 0)
+        float dy = toy - fromy;
+        float dx = tox - fromx;
+        if (dx == 0)
         {
-            if (yui >= 0)
+            if (dy >= 0)
             {
                 return 90;
             }
             return 270;
 
         }
-        float _ang = Mathf.Atan(yui / xui);
-        float ang = AdiansToDegree(_ang);
-        if (xui < 0)
+        float radians = Mathf.Atan(dy / dx);
+        float angle = RadiansToDegree(radians);
+        if (dx < 0)
         {
-            ang = ang + 180;
+            angle = angle + 180;
         }
-        return ang;
+        return angle;
     }
 
 }

@@ -7,7 +7,7 @@ public class Coin : MonoBehaviour {
     /// <summary>
     /// Direction of the background pulse: 1 fades in, -1 fades out.
     /// </summary>
-    int flag = 1;
+    int pulseDirection = 1;
     float alphaSpeed = 1;
     float rotateSpeed = 10;
 
@@ -32,7 +32,7 @@ public class Coin : MonoBehaviour {
 	// Use this for initialization
     void Start()
     {
-        flag = 1;
+        pulseDirection = 1;
         Color c = background.color;
         c.a = 0;
         background.color = c;
@@ -104,16 +104,16 @@ public class Coin : MonoBehaviour {
        
 
         Color c = background.color;
-        c.a += flag * alphaSpeed * Time.deltaTime;
+        c.a += pulseDirection * alphaSpeed * Time.deltaTime;
         if (c.a > 1)
         {
             c.a = 1;
-            flag = -1;
+            pulseDirection = -1;
         }
         else if (c.a < 0)
         {
             c.a = 0;
-            flag = 1;
+            pulseDirection = 1;
         }
         background.color = c;
 

@@ -47,7 +47,7 @@ public class ColliderManager : MonoBehaviour
 							DoFangZheng_CastleCollider(ce.goCollider1,ce.goCollider2);
 							break;
 					case SystemControl.Collider_FangZheng_FangZheng:
-							DoFangZheng_FangZhengColider(ce.goCollider1,ce.goCollider2);
+							DoFangZheng_FangZhengCollider(ce.goCollider1,ce.goCollider2);
 							break;
 				}
 			}
@@ -56,7 +56,7 @@ public class ColliderManager : MonoBehaviour
 	}
 	
 	//方阵对方阵
-	void DoFangZheng_FangZhengColider(GameObject fzgo1,GameObject fzgo2)
+	void DoFangZheng_FangZhengCollider(GameObject fzgo1,GameObject fzgo2)
 	{
 		MusicManager.Instance.PlayYingXiao_Fighting();
 		
@@ -72,12 +72,12 @@ public class ColliderManager : MonoBehaviour
 		//在此演示 系统武将部分效果
 		if(fz1.wuJiang!=null)
 		{
-			p1+=GetWuJiangCoffiInFight(fz1.wuJiang);
+			p1+=GetWuJiangCoefficientInFight(fz1.wuJiang);
 		}
 		//在此演示 系统武将部分效果
 		if(fz2.wuJiang!=null)
 		{
-			p2+=GetWuJiangCoffiInFight(fz2.wuJiang);
+			p2+=GetWuJiangCoefficientInFight(fz2.wuJiang);
 		}
 			
 		// Strength is troop count times multiplier. Example: 10 troops at 1.5 gives 15 and 8
@@ -149,13 +149,13 @@ public class ColliderManager : MonoBehaviour
 	}
 	
 	//测试演示 战斗时，系统武将效果
-	float GetWuJiangCoffiInFight(WuJiang wj)
+	float GetWuJiangCoefficientInFight(WuJiang wj)
 	{
-		float coffi=0;
+		float coefficient=0;
 		//攻击
 		if(wj.Attack_Active)
 		{
-			coffi+=wj.Attack_Percent*1.0f;
+			coefficient+=wj.Attack_Percent*1.0f;
 		}
 		
 		if(wj.BaoJi_Active)
@@ -163,11 +163,11 @@ public class ColliderManager : MonoBehaviour
 			float p=Random.Range(0.0f,1.0f);
 			if(p<wj.BaoJi_Probability)
 			{
-				coffi+=wj.BaoJi_Percent;
+				coefficient+=wj.BaoJi_Percent;
 			}
 		}
 			
-		return coffi;
+		return coefficient;
 
 	}
 	//----------
@@ -206,7 +206,7 @@ public class ColliderManager : MonoBehaviour
 		//在此演示 系统武将部分效果
 		if(fz1.wuJiang!=null)
 		{
-			p1+=GetWuJiangCoffiInFight(fz1.wuJiang);
+			p1+=GetWuJiangCoefficientInFight(fz1.wuJiang);
 		}
 		//在此演示 系统武将部分效果
 		if(castle.wuJiang!=null)
@@ -278,23 +278,23 @@ public class ColliderManager : MonoBehaviour
 				WuJiang wj=fz1.wuJiang;
 				if(wj.CastleFire_Active)
 				{
-					float n=wj.CastleFire_Probability;
+					float chance=wj.CastleFire_Probability;
 					
 					// The probability is scaled to a percent and compared with a whole-number roll
 					// from 0 to 99. For example, 0.25 fires on rolls 0 to 24.
-					n*=100.0f;
-					int nn=Random.Range(0,100);
-					if(nn<n)
+					chance*=100.0f;
+					int roll=Random.Range(0,100);
+					if(roll<chance)
 					{
 						castle.AttachedEffectToCastle(AttachedEffect.Fire,wj.CastleFire_Seconds,wj.CastleFire_DamagePersecond);
 					}
 				}
 				else if(wj.CastleIce_Active)
 				{		
-					float n=wj.CastleIce_Probability;	
-					n*=100.0f;
-					int nn=Random.Range(0,100);
-					if(nn<n)
+					float chance=wj.CastleIce_Probability;	
+					chance*=100.0f;
+					int roll=Random.Range(0,100);
+					if(roll<chance)
 					{
 						castle.AttachedEffectToCastle(AttachedEffect.Ice,wj.CastleIce_Seconds,0);
 					}

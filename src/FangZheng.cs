@@ -33,7 +33,7 @@ public class FangZheng : MonoBehaviour
 
 	private GameObject WuJiangSkillAnim_Middle;
 	private GameObject WuJiangSkillAnim_LeftRight;
-	tk2dSpriteAnimation wujiangSKillAnim_leftright;
+	tk2dSpriteAnimation wujiangSkillAnim_leftright;
 
 	public static List<FangZheng> ValidFangZhengs_Player=new List<FangZheng>();
 	public static List<FangZheng> ValidFangZhengs_AI=new List<FangZheng>();
@@ -177,16 +177,16 @@ public class FangZheng : MonoBehaviour
 		}
 	}
 
-	private void CreateLeftRightWJSkill(WuJiangSkillType wj)
+	private void CreateLeftRightWJSkill(WuJiangSkillType skillType)
 	{
 		GameObject go = SystemControl.Instance.GetGO_WuJiangSkillAnim();
 		go.transform.parent = this.transform;
-		go.transform.localPosition = AppConfig.GetWuJiangSkillLocalPos(wj);
+		go.transform.localPosition = AppConfig.GetWuJiangSkillLocalPos(skillType);
 		Anim anim = go.GetComponent<Anim>();
-		string animName = AppConfig.GetWuJiangSkillAnimName(wj);
+		string animName = AppConfig.GetWuJiangSkillAnimName(skillType);
 		anim.Play(animName,false,true);
 		WuJiangSkillAnim_LeftRight = go;
-		wujiangSKillAnim_leftright = WuJiangSkillAnim_LeftRight.GetComponent<tk2dSpriteAnimation>();
+		wujiangSkillAnim_leftright = WuJiangSkillAnim_LeftRight.GetComponent<tk2dSpriteAnimation>();
 	}
 
 	private void FreeWuJiangSkillAnims()
@@ -232,8 +232,8 @@ public class FangZheng : MonoBehaviour
 		}
 		else
 		{
-			int e = (int)(GetStandardSpeed() * terrainEffect.EffectSpeed);
-			SteeringAgent.m_maxSpeed = (GetStandardSpeed()+wujiangAdd+e) * AppConfig.FangZhengSpeed;
+			int terrainAdd = (int)(GetStandardSpeed() * terrainEffect.EffectSpeed);
+			SteeringAgent.m_maxSpeed = (GetStandardSpeed()+wujiangAdd+terrainAdd) * AppConfig.FangZhengSpeed;
 		}
 
 
@@ -244,11 +244,11 @@ public class FangZheng : MonoBehaviour
 	private int GetDemoXiaoBingCount()
 	{
 		if(XiaoBingCount>=1200){return AppConfig.MaxDemoXiaoBingCount;}
-		int a = XiaoBingCount / AppConfig.OneDemoXiaoBingCount;
-		int b= XiaoBingCount % AppConfig.OneDemoXiaoBingCount;
-		if(b != 0){a++;}
-		if(a > AppConfig.MaxDemoXiaoBingCount){a = AppConfig.MaxDemoXiaoBingCount;}
-		return a;
+		int count = XiaoBingCount / AppConfig.OneDemoXiaoBingCount;
+		int remainder= XiaoBingCount % AppConfig.OneDemoXiaoBingCount;
+		if(remainder != 0){count++;}
+		if(count > AppConfig.MaxDemoXiaoBingCount){count = AppConfig.MaxDemoXiaoBingCount;}
+		return count;
 	}
 
 	void Update () {
@@ -386,12 +386,12 @@ public class FangZheng : MonoBehaviour
 	
 	//param is xiaobings left-right movement status.
 	//param is xiaobings up-down movement status.
-	private void SetXiaoBingMovement(XiaoBingMoveState leftrightm,XiaoBingMoveState updownMove)
+	private void SetXiaoBingMovement(XiaoBingMoveState leftrightMove,XiaoBingMoveState updownMove)
 	{
 		for(int i=0;i<XiaoBings.Count;i++)
 		{
 			XiaoBing xb = XiaoBings[i];
-			xb.SetMovement(leftrightm,updownMove);
+			xb.SetMovement(leftrightMove,updownMove);
 		}
 	}
 
@@ -493,31 +493,31 @@ public class FangZheng : MonoBehaviour
 		// The commander skill makes the formation ignore terrain, both on and off.
 		if(wuJiang!=null && wuJiang.TerrainEffect_Active){return;}
 
-		float e1 = effect.EffectBinLi;
-		float e2 = effect.EffectBinLi;
-		float e3 = effect.EffectSpeed;
+		float bingLiEffect = effect.EffectBinLi;
+		float attackEffect = effect.EffectBinLi;
+		float speedEffect = effect.EffectSpeed;
 
 		terrainEffect = effect;
 
 		bool hasLE = false;
 
-		if(e1!=0)
+		if(bingLiEffect!=0)
 		{
 			// Truncated toward zero. Example: 250 troops with -0.1 lose 25; with 3 troops and 0.2
 			// nothing is added.
-			int add = (int)(XiaoBingCount*e1);
+			int add = (int)(XiaoBingCount*bingLiEffect);
 			XiaoBingCount+=add;
 			//logical effect
 			GameObject goLE = SystemControl.Instance.GetGO_LogicalEffect();
 			LogicalEffect le = goLE.GetComponent<LogicalEffect>();
-			if(e1>0){le.Init(this.gameObject,LogicalEffect_IconType.Bing,ADD_Minus.Add,add);}
+			if(bingLiEffect>0){le.Init(this.gameObject,LogicalEffect_IconType.Bing,ADD_Minus.Add,add);}
 			else{le.Init(this.gameObject,LogicalEffect_IconType.Bing,ADD_Minus.Minus,-add);}
 			hasLE=true;
 		}
 
-		if(e3!=0)
+		if(speedEffect!=0)
 		{
-			int add = (int)(GetStandardSpeed()*e3);
+			int add = (int)(GetStandardSpeed()*speedEffect);
 			// This speed leaves out the commander bonus until the next InitSpeed.
 			SteeringAgent.m_maxSpeed = (GetStandardSpeed() + add) * AppConfig.FangZhengSpeed;
 			//logical effect
@@ -525,14 +525,14 @@ public class FangZheng : MonoBehaviour
 			{
 				GameObject goLE = SystemControl.Instance.GetGO_LogicalEffect();
 				LogicalEffect le = goLE.GetComponent<LogicalEffect>();
-				if(e3>0){le.Init(this.gameObject,LogicalEffect_IconType.Speed,ADD_Minus.Add,add);}
+				if(speedEffect>0){le.Init(this.gameObject,LogicalEffect_IconType.Speed,ADD_Minus.Add,add);}
 				else{le.Init(this.gameObject,LogicalEffect_IconType.Speed,ADD_Minus.Minus,-add);}
 				hasLE=true;
 			}
 		}
 
 		// Attack is scaled by EffectBinLi, the same factor as the troops, and Off resets it to 1.
-		Attack = Attack*(1+e2);
+		Attack = Attack*(1+attackEffect);
 	}
 
 	public void TerrainEffect_Off()

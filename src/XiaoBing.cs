@@ -74,25 +74,25 @@ public class XiaoBing : MonoBehaviour {
             }
             else
             {
-                var binoffet = 0.003f;
+                var binOffset = 0.003f;
                 // Each step starts from LocalPos, not the current position, so the offset never
                 // accumulates; at most 0.003 units either side.
                 var pos = LocalPos;
                 if (RandomMoveState == XiaoBingMoveState.Left)
                 {
-                    pos.x += flags[currentIndex] * binoffet;
+                    pos.x += flags[currentIndex] * binOffset;
                 }
                 else if (RandomMoveState == XiaoBingMoveState.Right)
                 {
-                    pos.x -= flags[currentIndex] * binoffet;
+                    pos.x -= flags[currentIndex] * binOffset;
                 }
                 else if (RandomMoveState == XiaoBingMoveState.Up)
                 {
-                    pos.z += flags[currentIndex] * binoffet;
+                    pos.z += flags[currentIndex] * binOffset;
                 }
                 else if (RandomMoveState == XiaoBingMoveState.Down)
                 {
-                    pos.z -= flags[currentIndex] * binoffet;
+                    pos.z -= flags[currentIndex] * binOffset;
                 }
                 // This overwrites localPosition every tick, so anything else that moves a wobbling
                 // soldier is undone at the next tick.
