@@ -206,18 +206,18 @@ public class Guide_SmallMap1 : MonoBehaviour
                     BingLiObjs[i].DoFlash();
                 }
                 break;
-            // Braces give this case its own scope so the local i does not clash with the len and
-            // loop variables of the other cases.
+            // Braces give this case its own scope, so its locals stay apart from the len and loop
+            // variables of the other cases.
             case SmallMap1State.TipHuaPing1:
             {
                 systemControl.HideGuideInfo();
                 systemControl.HideGameFog();
 
-                int i = BingLiObjs.Count;
-                for (int y = 0; y < i; ++y)
+                int count = BingLiObjs.Count;
+                for (int i = 0; i < count; ++i)
                 {
-                    BingLiObjs[y].SendtoBack();
-                    BingLiObjs[y].NoFlash();
+                    BingLiObjs[i].SendtoBack();
+                    BingLiObjs[i].NoFlash();
                 }
                 doHuaPing1();
                 break;

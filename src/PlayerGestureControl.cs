@@ -31,7 +31,7 @@ public class PlayerGestureControl : MonoBehaviour {
    
 	public SystemControl SystemCtrl;
 	
-	private Vector2 TouchDownPostion;
+	private Vector2 TouchDownPosition;
 	private Vector2 movedPoint = Vector2.zero;
 	
 	
@@ -159,7 +159,7 @@ public class PlayerGestureControl : MonoBehaviour {
 							castle.Select();
 						}
 						
-						TouchDownPostion = touchPoint;
+						TouchDownPosition = touchPoint;
 					}
 					else
 					{

@@ -299,17 +299,17 @@ public class SystemControl : MonoBehaviour
 		
 		// Screen corners are projected at depth 3 to get the playable world bounds. The game plane
 		// is X/Z, so the screen's vertical axis maps to world Z, not Y.
-		Vector3 touchPos = GameCamera.ScreenToWorldPoint(new Vector3(Screen.width,Screen.height,3f));//游戏引擎中2.8f - 3.2f
+		Vector3 maxPos = GameCamera.ScreenToWorldPoint(new Vector3(Screen.width,Screen.height,3f));//游戏引擎中2.8f - 3.2f
 
 		Vector3 minPos = GameCamera.ScreenToWorldPoint(new Vector3(0f,0f,3f));//游戏引擎中0f - 0.4f
 		
 		border_minx = minPos.x;
 		
-		border_maxx = touchPos.x;
+		border_maxx = maxPos.x;
 		
 		border_miny = minPos.z;
 		
-		border_maxy = touchPos.z;
+		border_maxy = maxPos.z;
 		
 		//设置小方对象池最大数量
 		poolIns.PreLoadObject(ConstFangZheng,Prefab_FangZheng,2);
@@ -692,15 +692,15 @@ public class SystemControl : MonoBehaviour
 	{
 		if(UI_Go_QueryExit.active)
 		{
-			UIExitQuery mfb = UI_Go_QueryExit.GetComponent<UIExitQuery>();
-			mfb.Hide();
+			UIExitQuery exitQuery = UI_Go_QueryExit.GetComponent<UIExitQuery>();
+			exitQuery.Hide();
 		}
 		else
 		{
 			ShowUIGo(UI_Go_QueryExit);
 			
-			UIExitQuery mfb = UI_Go_QueryExit.GetComponent<UIExitQuery>();
-			mfb.Show();
+			UIExitQuery exitQuery = UI_Go_QueryExit.GetComponent<UIExitQuery>();
+			exitQuery.Show();
 		}
 	}
 	
@@ -708,8 +708,8 @@ public class SystemControl : MonoBehaviour
 	{
 		if(UI_Go_QueryExit.active)
 		{
-			UIExitQuery mfb = UI_Go_QueryExit.GetComponent<UIExitQuery>();
-			mfb.Hide();
+			UIExitQuery exitQuery = UI_Go_QueryExit.GetComponent<UIExitQuery>();
+			exitQuery.Hide();
 		}
 	}
 	
@@ -796,12 +796,12 @@ public class SystemControl : MonoBehaviour
 		// deactivated, only disposed.
 		if(Map.Instance!=null)
 		{
-			bool isdy = Map.Instance.IsDynamicCreated;
+			bool isDynamicCreated = Map.Instance.IsDynamicCreated;
 			//销毁当前关卡
 			Map.Instance.Dispose();
 			
 			//隐藏当前关卡
-			if(!isdy)
+			if(!isDynamicCreated)
 			{
 				Map.Instance.gameObject.SetActiveRecursively(false);
 			}
@@ -1231,8 +1231,8 @@ public class SystemControl : MonoBehaviour
 	{
 		ShowUIGo(UI_Go_GuideInfo);
 		
-		Guide_TipInfo ucs = UI_Go_GuideInfo.GetComponent<Guide_TipInfo>();
-		ucs.Init(title,text);
+		Guide_TipInfo tipInfo = UI_Go_GuideInfo.GetComponent<Guide_TipInfo>();
+		tipInfo.Init(title,text);
 		
 		ZoomAnimFromZero zaf = UI_Go_GuideInfo.GetComponent<ZoomAnimFromZero>();
 		zaf.Init(0.3f);
@@ -1389,9 +1389,9 @@ public class SystemControl : MonoBehaviour
 		if(Map.Instance!=null)
 		{
 			//销毁模型对象
-			bool isdy = Map.Instance.IsDynamicCreated;
+			bool isDynamicCreated = Map.Instance.IsDynamicCreated;
 			Map.Instance.Dispose();
-			if(!isdy)
+			if(!isDynamicCreated)
 			{
 				Map.Instance.gameObject.SetActiveRecursively(false);
 			}
@@ -1656,8 +1656,8 @@ public class SystemControl : MonoBehaviour
 	{
 		SetGameStatus(GameState.Game_WholeSucess);
 		UI_GO_JuBen_End.SetActiveRecursively(true);
-		EndManager ucs = UI_GO_JuBen_End.GetComponent<EndManager>();
-		ucs.Play(1f);
+		EndManager endManager = UI_GO_JuBen_End.GetComponent<EndManager>();
+		endManager.Play(1f);
 		AndroidPlugins.Instance.logEventData("PopAbout","PopEnd");
 	}
 	
@@ -1865,14 +1865,14 @@ public class SystemControl : MonoBehaviour
 				castle.CurrentBingLiCount = castle.CurrentBingLiCount + AppConfig.DaoJu_BingLiAdd;
 				
 				GameObject go = Instance.GetGO_WuJiangSkillAnim();
-				string ac = AppConfig.GetWuJiangSkillAnimName(WuJiangSkillType.Castle_ZhangBingShuDu);
+				string animName = AppConfig.GetWuJiangSkillAnimName(WuJiangSkillType.Castle_ZhangBingShuDu);
 				Vector3 vec = AppConfig.GetWuJiangSkillLocalPos(WuJiangSkillType.Castle_ZhangBingShuDu);
 				vec.y = vec.y-0.01f;
 				
 				go.transform.parent = castle.gameObject.transform;
 				go.transform.localPosition = vec;
 				Anim anim = go.GetComponent<Anim>();
-				anim.Play(ac,false,false);	
+				anim.Play(animName,false,false);	
 					
 				// The animation is parented to the castle only to compute its position, then
 				// detached so it stays in place when the castle is reused.
