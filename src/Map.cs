@@ -732,15 +732,12 @@ public class Map : MonoBehaviour,ISerializable
 
         go.AddComponent(typeof(Map));
 
-        Map m = go.GetComponent<Map>();
-
-        return m;
+        return go.GetComponent<Map>();
     }
 
     public void Serialize(Writer w)
     {
-        Opt_GameObject o = CommonDataTransfer.GetOpt_GameObject(gameObject);
-        w.Write(o);
+        w.Write(CommonDataTransfer.GetOpt_GameObject(gameObject));
     }
 
     /// <summary>

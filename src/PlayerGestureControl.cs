@@ -371,8 +371,7 @@ public class PlayerGestureControl : MonoBehaviour {
 				          Castle_ArrowAim.UnSelect();
 						
 						AimGo_CastleIndirection = nearGo;
-						Castle castle2 =(Castle)kCastleGO_vCastle[nearGo];
-				          Castle_ArrowAim =castle2;
+						Castle_ArrowAim =(Castle)kCastleGO_vCastle[nearGo];
 						
 						
 					   Castle_ArrowAim.Select();

@@ -221,14 +221,12 @@ public class XiaoBing : MonoBehaviour {
         {
             if (upDownMoveState == XiaoBingMoveState.Up)
             {
-                var str = ShiLiConfig.GetShiBin(binType, true);
-                return str;
+                return ShiLiConfig.GetShiBin(binType, true);
             }
         }
 
         {
-            var str = ShiLiConfig.GetShiBin(binType, false);
-            return str;
+            return ShiLiConfig.GetShiBin(binType, false);
         }
     }
 }
