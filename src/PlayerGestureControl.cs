@@ -31,7 +31,7 @@ public class PlayerGestureControl : MonoBehaviour {
    
 	public SystemControl SystemCtrl;
 	
-	private Vector2 TouchDownPostion;
+	private Vector2 TouchDownPosition;
 	private Vector2 movedPoint = Vector2.zero;
 	
 	
@@ -159,7 +159,7 @@ public class PlayerGestureControl : MonoBehaviour {
 							castle.Select();
 						}
 						
-						TouchDownPostion = touchPoint;
+						TouchDownPosition = touchPoint;
 					}
 					else
 					{
@@ -371,8 +371,7 @@ public class PlayerGestureControl : MonoBehaviour {
 				          Castle_ArrowAim.UnSelect();
 						
 						AimGo_CastleIndirection = nearGo;
-						Castle castle2 =(Castle)kCastleGO_vCastle[nearGo];
-				          Castle_ArrowAim =castle2;
+						Castle_ArrowAim =(Castle)kCastleGO_vCastle[nearGo];
 						
 						
 					   Castle_ArrowAim.Select();
@@ -527,7 +526,7 @@ public class PlayerGestureControl : MonoBehaviour {
 			}
 			else
 			{
-				return (int)(castle.CurrentBingLiCount * 0.5f);
+				return (int)(castle.CurrentBingLiCount * AppConfig.ChuBingPercent);
 			}
 		}
 		return 0;

@@ -47,7 +47,7 @@ public class XiaoBing : MonoBehaviour {
         DustTime -= Time.deltaTime;
         if (DustTime < 0)
         {
-            DustTime = 0.5f + UnityEngine.Random.Range(-0.1f, 0.1f);
+            DustTime = AppConfig.XiaoBingHuiCenInterval + UnityEngine.Random.Range(-0.1f, 0.1f);
 
             var dust = SystemControl.Instance.GetGO_Effect();
             var pos = gameObject.transform.position;
@@ -74,25 +74,25 @@ public class XiaoBing : MonoBehaviour {
             }
             else
             {
-                var binoffet = 0.003f;
+                var binOffset = 0.003f;
                 // Each step starts from LocalPos, not the current position, so the offset never
                 // accumulates; at most 0.003 units either side.
                 var pos = LocalPos;
                 if (RandomMoveState == XiaoBingMoveState.Left)
                 {
-                    pos.x += flags[currentIndex] * binoffet;
+                    pos.x += flags[currentIndex] * binOffset;
                 }
                 else if (RandomMoveState == XiaoBingMoveState.Right)
                 {
-                    pos.x -= flags[currentIndex] * binoffet;
+                    pos.x -= flags[currentIndex] * binOffset;
                 }
                 else if (RandomMoveState == XiaoBingMoveState.Up)
                 {
-                    pos.z += flags[currentIndex] * binoffet;
+                    pos.z += flags[currentIndex] * binOffset;
                 }
                 else if (RandomMoveState == XiaoBingMoveState.Down)
                 {
-                    pos.z -= flags[currentIndex] * binoffet;
+                    pos.z -= flags[currentIndex] * binOffset;
                 }
                 // This overwrites localPosition every tick, so anything else that moves a wobbling
                 // soldier is undone at the next tick.
@@ -154,7 +154,7 @@ public class XiaoBing : MonoBehaviour {
         {
             RandomMoveState = XiaoBingMoveState.None;
         }
-        DustTime = 0.5f;
+        DustTime = AppConfig.XiaoBingHuiCenInterval;
     }
 
 
@@ -221,14 +221,12 @@ public class XiaoBing : MonoBehaviour {
         {
             if (upDownMoveState == XiaoBingMoveState.Up)
             {
-                var str = ShiLiConfig.GetShiBin(binType, true);
-                return str;
+                return ShiLiConfig.GetShiBin(binType, true);
             }
         }
 
         {
-            var str = ShiLiConfig.GetShiBin(binType, false);
-            return str;
+            return ShiLiConfig.GetShiBin(binType, false);
         }
     }
 }
