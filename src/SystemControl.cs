@@ -1620,18 +1620,18 @@ public class SystemControl : MonoBehaviour
 	{
 		if(UI_GO_TeJia.active)
 		{
-			UIExitQuery mfb = UI_GO_TeJia.GetComponent<UIExitQuery>();
-			mfb.Hide();
+			UIExitQuery exitQuery = UI_GO_TeJia.GetComponent<UIExitQuery>();
+			exitQuery.Hide();
 		}
 		else
 		{
 			ShowUIGo(UI_GO_TeJia);
 			
-			UITeJia mfb = UI_GO_TeJia.GetComponent<UITeJia>();
-			mfb.Init();
+			UITeJia teJia = UI_GO_TeJia.GetComponent<UITeJia>();
+			teJia.Init();
 		
-			UIExitQuery ue = UI_GO_TeJia.GetComponent<UIExitQuery>();
-			ue.Show();
+			UIExitQuery exitQuery = UI_GO_TeJia.GetComponent<UIExitQuery>();
+			exitQuery.Show();
 		}
 	}
 	
@@ -1639,8 +1639,8 @@ public class SystemControl : MonoBehaviour
 	{
 		if(UI_GO_TeJia.active)
 		{
-			UIExitQuery mfb = UI_GO_TeJia.GetComponent<UIExitQuery>();
-			mfb.Hide();
+			UIExitQuery exitQuery = UI_GO_TeJia.GetComponent<UIExitQuery>();
+			exitQuery.Hide();
 		}
 	}
 	
